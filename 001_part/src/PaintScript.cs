@@ -60,11 +60,12 @@ void Start ()
 		shader2 = Shader.Find("Standard");
 			shader1 = Shader.Find("Standard");
 
-			// Restoring saved rain sets only the body texture and marks it assigned, so Update
-			// will not reapply it to the rims.
+			// Restoring saved rain sets the texture on both materials and marks it assigned, so
+			// Update will not reapply it.
 			if(RainFilterCheck == 1)
 			{
 			renderer.sharedMaterial.SetTexture("_BumpMap",rainNorm);
+			renderer2.sharedMaterial.SetTexture("_BumpMap",rainNorm);
 			AssignedRain = true;
 				UseRain = true;
 			}
@@ -126,9 +127,6 @@ void Back()
 {
 			PlayerPrefs.SetInt(CurrentColPref,ColorStyleVal);
 			PlayerPrefs.SetInt(CurrentColPrefRim,ColorStyleVal2);
-		// The rim value saved on the line above is overwritten with 1 here, so the rim finish
-		// saved on exit is always Gloss.
-		PlayerPrefs.SetInt(CurrentColPrefRim,1);
 PaintGUI = false;
 		PaintHolder.SetActive(false);
 MainMenuScript = this.GetComponent<MainMenu>();

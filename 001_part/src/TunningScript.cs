@@ -742,17 +742,13 @@ public class TunningScript : MonoBehaviour
                         if (EngineVal == Engine.Length - 2)
                         {
                             HighestEngineLvl = true;
-                            // This zeroes TorqueCost, not EngineCost. The next Update reprices
-                            // both of them anyway.
-                            ZeroTorqueCosts();
 
                         }
                         else
                         {
                             HighestEngineLvl = false;
                         }
-                        // Cost is checked against the cached AllMoney. With cost 0 at the top
-                        // level, the purchase is free.
+                        // Cost is checked against the cached AllMoney.
                         if (AllMoney >= EngineCost)
                         {
                             UpgradeEngine();
@@ -772,7 +768,6 @@ public class TunningScript : MonoBehaviour
                         if (BrakesVal == Brakes.Length - 2)
                         {
                             HighestBrakeLvl = true;
-                            ZeroBrakeCosts();
                         }
                         else
                         {
@@ -796,7 +791,6 @@ public class TunningScript : MonoBehaviour
                         if (TorqueVal == Torque.Length - 2)
                         {
                             HighestTorqueLvl = true;
-                            ZeroTorqueCosts();
 
                         }
                         else

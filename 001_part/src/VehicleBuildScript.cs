@@ -370,6 +370,8 @@ using UnityEngine.UI;
         {
             CarIsBuilt = false;
         }
+        // BuildChecker follows the stored flag, which TuneDataReciever.CarBuild reads.
+        BuildChecker = PlayerPrefs.GetInt(BuildCheckPref, 0);
     }
 
     /// <summary>
@@ -608,8 +610,8 @@ using UnityEngine.UI;
         NewMoney = AllMoney;
         EngineC = EngineVal;
         ChangesMade();
-        TuneDataScript.UpdateStats();
         CurrentEngine = Engine[EngineVal];
+        TuneDataScript.UpdateStats();
         PlayerPrefs.SetInt("Money", AllMoney);
         PlayerPrefs.SetInt(ModdedCheckPref, 1);
 
@@ -1018,8 +1020,8 @@ using UnityEngine.UI;
 
                 // The name and horsepower label is updated only here and in Awake, not in Update,
                 // so it must change together with EngineVal.
-                CurrentEngineSpeed = DataHolderScript.EngineSpeeds[EngineVal];
-                EngineNameString = DataHolderScript.EngineNames[EngineVal];
+                CurrentEngineSpeed = DataHolderScript.EngineSpeeds[Engine[EngineVal]];
+                EngineNameString = DataHolderScript.EngineNames[Engine[EngineVal]];
                 Whlbtn = DataHolderScript.Whlbtn[EngineVal];
             }
             if (!equippedEngine)
@@ -1054,8 +1056,8 @@ using UnityEngine.UI;
                     EngineVal++;
                 }
 
-                CurrentEngineSpeed = DataHolderScript.EngineSpeeds[EngineVal];
-                EngineNameString = DataHolderScript.EngineNames[EngineVal];
+                CurrentEngineSpeed = DataHolderScript.EngineSpeeds[Engine[EngineVal]];
+                EngineNameString = DataHolderScript.EngineNames[Engine[EngineVal]];
                 Whlbtn = DataHolderScript.Whlbtn[EngineVal];
             }
 
