@@ -100,9 +100,10 @@ public static class Program
 
     static void Inspect(GameObject gameObject, string type, TextWriter output)
     {
+        var components = type == null ? gameObject.Components.ToArray() : new[] { Component(gameObject, type) };
         output.WriteLine(gameObject.name + " active=" + gameObject.activeSelf + " position=" + gameObject.transform.position
             + " forward=" + gameObject.transform.forward);
-        foreach (var component in type == null ? gameObject.Components.ToArray() : new[] { Component(gameObject, type) })
+        foreach (var component in components)
         {
             output.WriteLine("  " + component.GetType().Name + " enabled=" + (!(component is Behaviour b) || b.enabled));
             foreach (var field in component.GetType().GetFields(Fields | BindingFlags.DeclaredOnly))

@@ -47,7 +47,7 @@ public abstract class Play : IDisposable
         Engine.RunFrame();
     }
 
-    /// <summary>Clicks a slider at this fraction of its width.</summary>
+    /// <summary>Clicks the tuning slider at x, y, 218 wide, at this fraction of its width.</summary>
     protected static void Slide(float x, float y, float fraction) => Run($"click {x + 218 * fraction} {y + 15}");
 
     protected static bool Shows(string text) => GUI.Drawn.Any(c => c.text == text);

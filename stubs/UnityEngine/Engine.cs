@@ -22,7 +22,7 @@ namespace UnityEngine
 
         /// <summary>Builds the scene of a build index; set by the host.</summary>
         public static Action<int> BuildScene;
-        public static int FrameCount { get; private set; }
+        static int frameCount;
 
         public static void Reset()
         {
@@ -31,7 +31,7 @@ namespace UnityEngine
             Kept.Clear();
             coroutines.Clear();
             PendingScene = null;
-            FrameCount = 0;
+            frameCount = 0;
             PlayerPrefs.DeleteAll();
             Input.Clear();
             GUI.Click = null;
@@ -58,7 +58,7 @@ namespace UnityEngine
             ForEachRunning("Update");
             foreach (var c in coroutines.ToList())
             {
-                if (c.due > FrameCount && c.owner.gameObject.activeSelf) continue;
+                if (c.due > frameCount && c.owner.gameObject.activeSelf) continue;
                 coroutines.Remove(c);
                 if (c.owner.gameObject.activeSelf) Step(c.owner, c.routine);
             }
@@ -67,7 +67,7 @@ namespace UnityEngine
 
             Input.EndFrame();
             GUI.Click = null;
-            FrameCount++;
+            frameCount++;
             if (PendingScene is int scene)
             {
                 PendingScene = null;
@@ -91,7 +91,7 @@ namespace UnityEngine
         {
             if (!routine.MoveNext()) return;
             int frames = routine.Current is WaitForSeconds wait ? (int)Math.Round(wait.seconds / Time.deltaTime) : 1;
-            coroutines.Add((owner, routine, FrameCount + frames));
+            coroutines.Add((owner, routine, frameCount + frames));
         }
 
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
