@@ -15,6 +15,8 @@ public static class Scenes
         else Road();
     }
 
+    static WheelCollider Wheel(string name) => new GameObject(name).AddComponent<WheelCollider>();
+
     static Texture[] Textures(string name, int count) =>
         Enumerable.Range(0, count).Select(i => new Texture(name + i)).ToArray();
 
@@ -49,7 +51,7 @@ public static class Scenes
     {
         var skin = new GUISkin(name + "Skin");
         var equipped = new Texture("Equipped");
-        var wheels = new[] { "FR", "FL", "BR", "BL" }.Select(w => new GameObject(name + w).AddComponent<WheelCollider>()).ToArray();
+        var wheels = new[] { "FR", "FL", "BR", "BL" }.Select(w => Wheel(name + w)).ToArray();
         GameObject[] Parts(string part) => new[] { new GameObject(name + part + "0"), new GameObject(name + part + "1") };
 
         var car = new GameObject(name);
@@ -193,10 +195,10 @@ public static class Scenes
 
         var buggy = new GameObject("Buggy").AddComponent<vehcl>();
         buggy.Tires = new[] { "TireBL", "TireBR", "TireFL", "TireFR" }.Select(t => new GameObject(t).transform).ToArray();
-        buggy.FR = new GameObject("BuggyFR").AddComponent<WheelCollider>();
-        buggy.FL = new GameObject("BuggyFL").AddComponent<WheelCollider>();
-        buggy.BR = new GameObject("BuggyBR").AddComponent<WheelCollider>();
-        buggy.BL = new GameObject("BuggyBL").AddComponent<WheelCollider>();
+        buggy.FR = Wheel("BuggyFR");
+        buggy.FL = Wheel("BuggyFL");
+        buggy.BR = Wheel("BuggyBR");
+        buggy.BL = Wheel("BuggyBL");
         buggy.MotorForce = 100f;
         buggy.Steerforce = 30f;
         buggy.rb = buggy.gameObject.AddComponent<Rigidbody>();
@@ -206,10 +208,10 @@ public static class Scenes
         burnout.WheelBL = new GameObject("BurnWheelBL").transform;
 
         var lowrider = new GameObject("Lowrider").AddComponent<Hydraulics>();
-        lowrider.FR = new GameObject("LowriderFR").AddComponent<WheelCollider>();
-        lowrider.FL = new GameObject("LowriderFL").AddComponent<WheelCollider>();
-        lowrider.BR = new GameObject("LowriderBR").AddComponent<WheelCollider>();
-        lowrider.BL = new GameObject("LowriderBL").AddComponent<WheelCollider>();
+        lowrider.FR = Wheel("LowriderFR");
+        lowrider.FL = Wheel("LowriderFL");
+        lowrider.BR = Wheel("LowriderBR");
+        lowrider.BL = Wheel("LowriderBL");
         lowrider.HydraulicsValue = 0.6f;
         lowrider.HydraulicsValueDefualt = 0.2f;
 

@@ -42,7 +42,7 @@ public abstract class Play : IDisposable
     /// drew, then lets a frame show what the click did.</summary>
     protected static void Press(string text, float? y = null)
     {
-        var rect = GUI.Drawn.First(c => c.kind == "Button" && c.text == text && (y == null || c.rect.y == y)).rect;
+        var rect = GUI.Drawn.First(c => IsButton(c, text, y)).rect;
         Run($"click {rect.x + rect.width / 2} {rect.y + rect.height / 2}");
         Engine.RunFrame();
     }
@@ -86,8 +86,11 @@ public abstract class Play : IDisposable
         Run("wait 2");
         Assert.False(Shows("Not Enough $Cash"));
         Assert.Equal(money, Money);
-        Assert.Contains(GUI.Drawn, c => c.kind == "Button" && c.text == button && (y == null || c.rect.y == y));
+        Assert.Contains(GUI.Drawn, c => IsButton(c, button, y));
     }
+
+    static bool IsButton((string kind, Rect rect, string text) control, string text, float? y) =>
+        control.kind == "Button" && control.text == text && (y == null || control.rect.y == y);
 
     public void Dispose() => File.Delete(prefsFile);
 }
