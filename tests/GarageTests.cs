@@ -192,14 +192,23 @@ public class GarageTests : Play
     [Fact]
     public void TheFreeCarIsBoughtAndBuiltWithoutPaying()
     {
-        Launch("Money=100");
+        Launch("Money=300");
         Press("Next");
         Assert.True(Shows("Exit Garage"));
         Assert.True(Shows("Start Engine"));
-        Assert.Equal(100, Money);
+        Assert.Equal(300, Money);
         Assert.Equal(1, PlayerPrefs.GetInt("CrprefP"));
         Assert.Equal(1, PlayerPrefs.GetInt("Bldchk2P"));
         Assert.Equal("V6Sound", Get<RCC_CarControllerV3>("Pickup").engineClip.name);
+
+        Press("Build");
+        Press("+", BatteryRow);
+        Press("Buy", BatteryRow);
+        Restart();
+        Press("Next");
+        Press("Build");
+        Assert.True(Shows("Battery2"));
+        Assert.Equal(100, Money);
     }
 
     [Fact]

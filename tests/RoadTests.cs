@@ -36,6 +36,10 @@ public class RoadTests : Play
         Assert.Equal(-1, car.transform.forward.x, 3);
         Run("send Car LeftOFF");
         Assert.Equal(-1, car.transform.forward.x, 3);
+
+        Run("axis Horizontal 1");
+        Run("wait 0.88");
+        Assert.Equal(1, car.transform.forward.z, 3);
     }
 
     [Fact]
@@ -48,19 +52,22 @@ public class RoadTests : Play
         Run("axis Horizontal 0");
         Assert.Equal("(0.00, 0.00, 1.00)", Get<Transform>("TireFL").forward.ToString());
 
-        Run("set BuggyBL WheelCollider rpm 3000");
-        Assert.True(Get<Transform>("TireBL").forward.y > 0);
+        Run("set BuggyBL WheelCollider rpm 100");
+        Assert.Equal("(0.00, 0.21, 0.98)", Get<Transform>("TireBL").forward.ToString());
     }
 
     [Fact]
     public void WAndFireTogetherSpinTheBurnoutUpAndItRunsDown()
     {
         var burnout = Get<BurnoutScript>("Burnout");
-        for (int i = 0; i < 3; i++) Run("down w Fire1");
-        Assert.Equal(0.3f, burnout.speedUp, 3);
-        Run("down w");
-        Assert.Equal(0.2f, burnout.speedUp, 3);
-        Run("wait 0.1");
+        Run("down w Fire1");
+        Run("wait 0.18");
+        Assert.Equal(1, burnout.speedUp, 3);
+        Assert.Equal(0, burnout.WheelBR.forward.x, 3);
+        Assert.True(burnout.WheelBR.forward.y < 0);
+        Run("up Fire1");
+        Assert.Equal(0.9f, burnout.speedUp, 3);
+        Run("wait 0.2");
         Assert.Equal(0, burnout.speedUp);
     }
 

@@ -11,10 +11,10 @@ public class BurnoutScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if (Input.GetKeyDown("w") && Input.GetButtonDown("Fire1")) {
+		if (Input.GetKey("w") && Input.GetButton("Fire1")) {
 			speedUp += 0.1f;
-			WheelBR.Rotate(Vector3.up * speedUp);
-			WheelBL.Rotate(Vector3.up * speedUp);
+			WheelBR.Rotate(Vector3.right * speedUp);
+			WheelBL.Rotate(Vector3.right * speedUp);
 		} else {
 			WheelBR.Rotate(Vector3.right * speedUp);
 			WheelBL.Rotate(Vector3.right * speedUp);

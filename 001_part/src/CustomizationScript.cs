@@ -403,22 +403,22 @@ public class CustomizationScript : MonoBehaviour {
 
 
 		
-		RbumpVal = PlayerPrefs.GetInt(RbumpPref,0);
-		FbumpVal = PlayerPrefs.GetInt(FbumpPref,0);
-		SpoilerVal = PlayerPrefs.GetInt(SpoilerPref,0);
-		WheelsVal = PlayerPrefs.GetInt(WheelsPref,0);
-		UnderglowVal = PlayerPrefs.GetInt(UnderglowPref,0);
+		RbumpVal = PlayerPrefs.GetInt(RbumpPref,RbumpC);
+		FbumpVal = PlayerPrefs.GetInt(FbumpPref,FbumpC);
+		SpoilerVal = PlayerPrefs.GetInt(SpoilerPref,SpoilerC);
+		WheelsVal = PlayerPrefs.GetInt(WheelsPref,WheelsC);
+		UnderglowVal = PlayerPrefs.GetInt(UnderglowPref,UnderglowC);
 		HydraulicsVal = PlayerPrefs.GetInt(HydraulicsPref,0);
-		ExtraVal = PlayerPrefs.GetInt(ExtraPref,0);
-		SkirtVal = PlayerPrefs.GetInt(SkirtPref,0);
+		ExtraVal = PlayerPrefs.GetInt(ExtraPref,ExtraC);
+		SkirtVal = PlayerPrefs.GetInt(SkirtPref,SkirtC);
 		
-		FbumpC = PlayerPrefs.GetInt(FbumpPref,0);
-		RbumpC = PlayerPrefs.GetInt(RbumpPref,0);
-		SpoilerC = PlayerPrefs.GetInt(SpoilerPref,0);							
-		WheelsC = PlayerPrefs.GetInt(WheelsPref,0);
-		UnderglowC = PlayerPrefs.GetInt(UnderglowPref,0);
-		ExtraC = PlayerPrefs.GetInt(ExtraPref,0);
-		SkirtC = PlayerPrefs.GetInt(SkirtPref,0);
+		FbumpC = PlayerPrefs.GetInt(FbumpPref,FbumpC);
+		RbumpC = PlayerPrefs.GetInt(RbumpPref,RbumpC);
+		SpoilerC = PlayerPrefs.GetInt(SpoilerPref,SpoilerC);							
+		WheelsC = PlayerPrefs.GetInt(WheelsPref,WheelsC);
+		UnderglowC = PlayerPrefs.GetInt(UnderglowPref,UnderglowC);
+		ExtraC = PlayerPrefs.GetInt(ExtraPref,ExtraC);
+		SkirtC = PlayerPrefs.GetInt(SkirtPref,SkirtC);
 		
 		SpentOnCar = PlayerPrefs.GetInt(SpentOnCarPref,0);
 		
@@ -499,7 +499,7 @@ public class CustomizationScript : MonoBehaviour {
 	void BuyR () {
 
 		AllMoney = AllMoney - RbumpCost;
-		MoneySpent = MoneySpent + RbumpCost;
+		MoneySpent = PlayerPrefs.GetInt("ALLMoneySpentOnCustoms") + RbumpCost;
 		SpentOnCar = SpentOnCar + RbumpCost;
 
 		NewMoney = AllMoney;
@@ -530,7 +530,7 @@ public class CustomizationScript : MonoBehaviour {
 		
 
 		AllMoney = AllMoney - FbumpCost;
-		MoneySpent = MoneySpent + FbumpCost;
+		MoneySpent = PlayerPrefs.GetInt("ALLMoneySpentOnCustoms") + FbumpCost;
 		SpentOnCar = SpentOnCar + FbumpCost;
 
 		NewMoney = AllMoney;
@@ -557,7 +557,7 @@ public class CustomizationScript : MonoBehaviour {
 		
 
 		AllMoney = AllMoney - SkirtCost;
-		MoneySpent = MoneySpent + SkirtCost;
+		MoneySpent = PlayerPrefs.GetInt("ALLMoneySpentOnCustoms") + SkirtCost;
 		SpentOnCar = SpentOnCar + SkirtCost;
 
 		NewMoney = AllMoney;
@@ -583,7 +583,7 @@ public class CustomizationScript : MonoBehaviour {
 		
 
 		AllMoney = AllMoney - ExtraCost;
-		MoneySpent = MoneySpent + ExtraCost;
+		MoneySpent = PlayerPrefs.GetInt("ALLMoneySpentOnCustoms") + ExtraCost;
 		SpentOnCar = SpentOnCar + ExtraCost;
 
 		NewMoney = AllMoney;
@@ -609,7 +609,7 @@ public class CustomizationScript : MonoBehaviour {
 		
 
 		AllMoney = AllMoney - SpoilerCost;
-		MoneySpent = MoneySpent + SpoilerCost;
+		MoneySpent = PlayerPrefs.GetInt("ALLMoneySpentOnCustoms") + SpoilerCost;
 		SpentOnCar = SpentOnCar + SpoilerCost;
 
 		NewMoney = AllMoney;
@@ -633,7 +633,7 @@ public class CustomizationScript : MonoBehaviour {
 		
 
 		AllMoney = AllMoney - WheelsCost;
-		MoneySpent = MoneySpent + WheelsCost;
+		MoneySpent = PlayerPrefs.GetInt("ALLMoneySpentOnCustoms") + WheelsCost;
 		SpentOnCar = SpentOnCar + WheelsCost;
 
 		NewMoney = AllMoney;
@@ -657,7 +657,7 @@ public class CustomizationScript : MonoBehaviour {
 
 
 		AllMoney = AllMoney - UnderglowCost;
-		MoneySpent = MoneySpent + UnderglowCost;
+		MoneySpent = PlayerPrefs.GetInt("ALLMoneySpentOnCustoms") + UnderglowCost;
 		SpentOnCar = SpentOnCar + UnderglowCost;
 
 		NewMoney = AllMoney;
@@ -681,7 +681,7 @@ public class CustomizationScript : MonoBehaviour {
 		
 
 		AllMoney = AllMoney - HydraulicsPrice;
-		MoneySpent = MoneySpent + HydraulicsPrice;
+		MoneySpent = PlayerPrefs.GetInt("ALLMoneySpentOnCustoms") + HydraulicsPrice;
 		SpentOnCar = SpentOnCar + HydraulicsPrice;
 
 		NewMoney = AllMoney;

@@ -198,10 +198,10 @@ using UnityEngine.UI;
         Skrtbtn = DataHolderScript.Skrtbtn[FuelTankVal];
         Whlbtn = DataHolderScript.Whlbtn[EngineVal];
 
-        // A free car gets every part level and the build flag written as 1 before anything is read
-        // back. The reads below then load owned level-1 parts and the completeness check passes
-        // without any purchase.
-        if (FreeCar == true)
+        // Until its first purchase, a free car gets every part level and the build flag written as
+        // 1 before anything is read back. The reads below then load owned level-1 parts and the
+        // completeness check passes without any purchase.
+        if (FreeCar == true && PlayerPrefs.GetInt(ModdedCheckPref, 0) == 0)
         {
             PlayerPrefs.SetInt(BuildCheckPref, 1);
             PlayerPrefs.GetInt(ModdedCheckPref, 1);
@@ -295,6 +295,7 @@ using UnityEngine.UI;
         {
             CarIsBuilt = false;
         }
+        BuildChecker = PlayerPrefs.GetInt(BuildCheckPref, 0);
 
     } 
 
@@ -509,9 +510,8 @@ using UnityEngine.UI;
     void BuyR()
 	{ 
 		AllMoney = AllMoney - SparkPlugCost;
-		// MoneySpent starts at 0 for each object and is only increased by the Buy methods. The
-		// saved total is therefore the sum of purchases made since this object loaded.
-		MoneySpent = MoneySpent + SparkPlugCost;
+		// The saved total of every purchase grows by this cost.
+		MoneySpent = PlayerPrefs.GetInt("ALLMoneySpentOnCustoms") + SparkPlugCost;
         SpentOnCar = SpentOnCar + SparkPlugCost;
         NewMoney = AllMoney;
         SparkPlugC = SparkPlugVal;
@@ -529,7 +529,7 @@ using UnityEngine.UI;
     void BuyF()
     {
         AllMoney = AllMoney - AirFilterCost;
-        MoneySpent = MoneySpent + AirFilterCost;
+        MoneySpent = PlayerPrefs.GetInt("ALLMoneySpentOnCustoms") + AirFilterCost;
         SpentOnCar = SpentOnCar + AirFilterCost;
         NewMoney = AllMoney;
         AirFilterC = AirFilterVal;
@@ -547,7 +547,7 @@ using UnityEngine.UI;
     void BuyFuelTank()
     {
         AllMoney = AllMoney - FuelTankCost;
-        MoneySpent = MoneySpent + FuelTankCost;
+        MoneySpent = PlayerPrefs.GetInt("ALLMoneySpentOnCustoms") + FuelTankCost;
         SpentOnCar = SpentOnCar + FuelTankCost;
         NewMoney = AllMoney;
         FuelTankC = FuelTankVal;
@@ -565,7 +565,7 @@ using UnityEngine.UI;
     void BuyBattery()
     {
         AllMoney = AllMoney - BatteryCost;
-        MoneySpent = MoneySpent + BatteryCost;
+        MoneySpent = PlayerPrefs.GetInt("ALLMoneySpentOnCustoms") + BatteryCost;
         SpentOnCar = SpentOnCar + BatteryCost;
         NewMoney = AllMoney;
         BatteryC = BatteryVal;
@@ -583,7 +583,7 @@ using UnityEngine.UI;
     void BuyS()
     {
         AllMoney = AllMoney - GearBoxCost;
-        MoneySpent = MoneySpent + GearBoxCost;
+        MoneySpent = PlayerPrefs.GetInt("ALLMoneySpentOnCustoms") + GearBoxCost;
         SpentOnCar = SpentOnCar + GearBoxCost;
         NewMoney = AllMoney;
         GearBoxC = GearBoxVal;
@@ -605,7 +605,7 @@ using UnityEngine.UI;
     void BuyW()
     {
         AllMoney = AllMoney - EngineCost;
-        MoneySpent = MoneySpent + EngineCost;
+        MoneySpent = PlayerPrefs.GetInt("ALLMoneySpentOnCustoms") + EngineCost;
         SpentOnCar = SpentOnCar + EngineCost;
         NewMoney = AllMoney;
         EngineC = EngineVal;

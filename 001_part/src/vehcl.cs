@@ -31,10 +31,10 @@ public class vehcl : MonoBehaviour
         FL.steerAngle = h;
 
         // Tires must be ordered BL, BR, FL, FR to match these colliders.
-        Tires[0].transform.Rotate(Vector3.right, -BL.rpm * 2 * 3.1415927f / 60 * Time.deltaTime);
-        Tires[1].transform.Rotate(Vector3.right, BR.rpm * 2 * 3.1415927f / 60 * Time.deltaTime);
-        Tires[2].transform.Rotate(Vector3.right, FL.rpm * 2 * 3.1415927f / 60 * Time.deltaTime);
-        Tires[3].transform.Rotate(Vector3.right, -FR.rpm * 2 * 3.1415927f / 60 * Time.deltaTime);
+        Tires[0].transform.Rotate(Vector3.right, -BL.rpm * 360 / 60 * Time.deltaTime);
+        Tires[1].transform.Rotate(Vector3.right, BR.rpm * 360 / 60 * Time.deltaTime);
+        Tires[2].transform.Rotate(Vector3.right, FL.rpm * 360 / 60 * Time.deltaTime);
+        Tires[3].transform.Rotate(Vector3.right, -FR.rpm * 360 / 60 * Time.deltaTime);
 
         // Rotate is relative, so only the steering change since the last frame is applied, with
         // tempAngle holding the previous angle; the right wheel turns mirrored.

@@ -30,7 +30,7 @@ public class CARSCRIPTL : MonoBehaviour
 	// Update is called once per frame
 	void Update () {
 		
-         float rotation1 = Input.GetAxis("Horizontal") * rotationSpeed;
+         float rotation1 = Input.GetAxis("Horizontal") * rotationSpeed * Time.deltaTime;
 		
 		if (drive == true)
 		{

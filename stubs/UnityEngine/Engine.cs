@@ -130,19 +130,32 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) => this.seconds = seconds;
     }
 
-    /// <summary>Keys and buttons share one set; the host presses them for one frame.</summary>
+    /// <summary>Keys and buttons share one set; a press or release shows for one frame, and a
+    /// pressed key is held until it is released.</summary>
     public static class Input
     {
-        static readonly HashSet<string> down = new HashSet<string>(), up = new HashSet<string>();
+        static readonly HashSet<string> down = new HashSet<string>(), up = new HashSet<string>(), held = new HashSet<string>();
         static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 
         public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out var value) ? value : 0;
         public static bool GetKeyDown(string name) => down.Contains(name);
         public static bool GetKeyUp(string name) => up.Contains(name);
         public static bool GetButtonDown(string buttonName) => down.Contains(buttonName);
+        public static bool GetKey(string name) => held.Contains(name);
+        public static bool GetButton(string buttonName) => held.Contains(buttonName);
 
-        public static void Press(string name) => down.Add(name);
-        public static void Release(string name) => up.Add(name);
+        public static void Press(string name)
+        {
+            down.Add(name);
+            held.Add(name);
+        }
+
+        public static void Release(string name)
+        {
+            up.Add(name);
+            held.Remove(name);
+        }
+
         public static void SetAxis(string axisName, float value) => axes[axisName] = value;
 
         internal static void EndFrame()
@@ -154,6 +167,7 @@ namespace UnityEngine
         internal static void Clear()
         {
             EndFrame();
+            held.Clear();
             axes.Clear();
         }
     }
