@@ -96,16 +96,15 @@ using UnityEngine.UI;
     public int SpentOnCar;
 
     /// <summary>
-    /// These are the row Y positions. Whl is the engine row, then GearB, Batt, Skrt (fuel tank),
-    /// FBH (air filter) and RBH (spark plug). The first five are about 121 apart, matching the name
-    /// labels at 67, 188, 309, 430 and 551.
+    /// The rows' Y positions. From the engine down, the first five are about 121 apart, matching
+    /// the name labels at 67, 188, 309, 430 and 551.
     /// </summary>
-    int RBH = 710;
-    int FBH = 588;
-    int GearB = 226;
-    int Skrt = 469;
-    int Batt = 346;
-    int Whl = 105;
+    int SparkPlugRow = 710;
+    int AirFilterRow = 588;
+    int GearBoxRow = 226;
+    int FuelTankRow = 469;
+    int BatteryRow = 346;
+    int EngineRow = 105;
     int Hydro = 667;
 
     bool ModdedVehicle;
@@ -138,10 +137,7 @@ using UnityEngine.UI;
     int LabelS = 1630;
     int LabelW = 216;
 
-    /// <summary>
-    /// i is the X, j the width and ih the height of every Buy button and equipped marker.
-    /// </summary>
-    int i = 330, j = 74, ih = 74;
+    int BuyButtonX = 330, BuyButtonWidth = 74, BuyButtonHeight = 74;
 
     public bool Buyed;
     public bool CustomsAvailable;
@@ -507,7 +503,7 @@ using UnityEngine.UI;
     /// it covers the cost, so a purchase from the screen never takes "Money" below 0. Example:
     /// Money 500 and a cost of 120 gives 380 saved, and SpentOnCar grows by 120.
     /// </summary>
-    void BuyR()
+    void BuySparkPlug()
 	{ 
 		AllMoney = AllMoney - SparkPlugCost;
 		// The saved total of every purchase grows by this cost.
@@ -526,7 +522,7 @@ using UnityEngine.UI;
 
     }
 
-    void BuyF()
+    void BuyAirFilter()
     {
         AllMoney = AllMoney - AirFilterCost;
         MoneySpent = PlayerPrefs.GetInt("ALLMoneySpentOnCustoms") + AirFilterCost;
@@ -580,7 +576,7 @@ using UnityEngine.UI;
 
     }
 
-    void BuyS()
+    void BuyGearBox()
     {
         AllMoney = AllMoney - GearBoxCost;
         MoneySpent = PlayerPrefs.GetInt("ALLMoneySpentOnCustoms") + GearBoxCost;
@@ -602,7 +598,7 @@ using UnityEngine.UI;
     /// The engine purchase also refreshes tuning stats and maps the bought level through Engine to
     /// the engine index.
     /// </summary>
-    void BuyW()
+    void BuyEngine()
     {
         AllMoney = AllMoney - EngineCost;
         MoneySpent = PlayerPrefs.GetInt("ALLMoneySpentOnCustoms") + EngineCost;
@@ -664,9 +660,9 @@ using UnityEngine.UI;
 
 
 
-                GUI.Box(new Rect(lw + PriceW, RBH + AddedNumberGUI, sh + AddedWidthGUI, lh + AddedLengthGUI), "$" + SparkPlugCost, "PriceTag");
-                GUI.Box(new Rect(lw + PriceW, FBH + AddedNumberGUI, sh + AddedWidthGUI, lh + AddedLengthGUI), "$" + AirFilterCost, "PriceTag");
-                GUI.Box(new Rect(lw + PriceW, Skrt + AddedNumberGUI, sh + AddedWidthGUI, lh + AddedLengthGUI), "$" + FuelTankCost, "PriceTag");
+                GUI.Box(new Rect(lw + PriceW, SparkPlugRow + AddedNumberGUI, sh + AddedWidthGUI, lh + AddedLengthGUI), "$" + SparkPlugCost, "PriceTag");
+                GUI.Box(new Rect(lw + PriceW, AirFilterRow + AddedNumberGUI, sh + AddedWidthGUI, lh + AddedLengthGUI), "$" + AirFilterCost, "PriceTag");
+                GUI.Box(new Rect(lw + PriceW, FuelTankRow + AddedNumberGUI, sh + AddedWidthGUI, lh + AddedLengthGUI), "$" + FuelTankCost, "PriceTag");
 
                 GUI.Box(new Rect(31, 67, 374, 30), "Engine " + EngineNameString + "(" + CurrentEngineSpeed + " HP)", "ItemNames");
                 GUI.Box(new Rect(31, 188, 374, 30), "GearBox", "ItemNames");
@@ -677,9 +673,9 @@ using UnityEngine.UI;
 
 
 
-                GUI.Box(new Rect(lw, RBH + AddedNumberGUI, sh + AddedWidthGUI, lh + AddedLengthGUI), RBHbtn);
-                GUI.Box(new Rect(lw, FBH + AddedNumberGUI, sh + AddedWidthGUI, lh + AddedLengthGUI), FBHbtn);
-                GUI.Box(new Rect(lw, Skrt + AddedNumberGUI, sh + AddedWidthGUI, lh + AddedLengthGUI), Skrtbtn);
+                GUI.Box(new Rect(lw, SparkPlugRow + AddedNumberGUI, sh + AddedWidthGUI, lh + AddedLengthGUI), RBHbtn);
+                GUI.Box(new Rect(lw, AirFilterRow + AddedNumberGUI, sh + AddedWidthGUI, lh + AddedLengthGUI), FBHbtn);
+                GUI.Box(new Rect(lw, FuelTankRow + AddedNumberGUI, sh + AddedWidthGUI, lh + AddedLengthGUI), Skrtbtn);
 
                 if (CarIsBuilt)
                 {
@@ -701,12 +697,12 @@ using UnityEngine.UI;
                 {
                     // Money is read again from PlayerPrefs before the check, so money spent
                     // elsewhere since the screen opened is taken into account.
-                    if (GUI.Button(new Rect(i, RBH + OtherButtonMovement, j, ih), "Buy"))
+                    if (GUI.Button(new Rect(BuyButtonX, SparkPlugRow + OtherButtonMovement, BuyButtonWidth, BuyButtonHeight), "Buy"))
                     {
                         AllMoney = PlayerPrefs.GetInt("Money");
                         if (AllMoney >= SparkPlugCost)
                         {
-                            BuyR();
+                            BuySparkPlug();
 
                         }
                         else
@@ -719,16 +715,16 @@ using UnityEngine.UI;
                 }
                 else
                 {
-                    GUI.Box(new Rect(i, RBH + OtherButtonMovement, j, ih), btnTexture);
+                    GUI.Box(new Rect(BuyButtonX, SparkPlugRow + OtherButtonMovement, BuyButtonWidth, BuyButtonHeight), btnTexture);
                 }
                 if (!equippedF)
                 {
-                    if (GUI.Button(new Rect(i, FBH + OtherButtonMovement, j, ih), "Buy"))
+                    if (GUI.Button(new Rect(BuyButtonX, AirFilterRow + OtherButtonMovement, BuyButtonWidth, BuyButtonHeight), "Buy"))
                     {
                         AllMoney = PlayerPrefs.GetInt("Money");
                         if (AllMoney >= AirFilterCost)
                         {
-                            BuyF();
+                            BuyAirFilter();
                         }
                         else
                         {
@@ -739,12 +735,12 @@ using UnityEngine.UI;
                 }
                 else
                 {
-                    GUI.Box(new Rect(i, FBH + OtherButtonMovement, j, ih), btnTexture);
+                    GUI.Box(new Rect(BuyButtonX, AirFilterRow + OtherButtonMovement, BuyButtonWidth, BuyButtonHeight), btnTexture);
                 }
 
                 if (!equippedFuelTank)
                 {
-                    if (GUI.Button(new Rect(i, Skrt + OtherButtonMovement, j, ih), "Buy"))
+                    if (GUI.Button(new Rect(BuyButtonX, FuelTankRow + OtherButtonMovement, BuyButtonWidth, BuyButtonHeight), "Buy"))
                     {
                         AllMoney = PlayerPrefs.GetInt("Money");
                         if (AllMoney >= FuelTankCost)
@@ -760,7 +756,7 @@ using UnityEngine.UI;
                 }
                 else
                 {
-                    GUI.Box(new Rect(i, Skrt + OtherButtonMovement, j, ih), btnTexture);
+                    GUI.Box(new Rect(BuyButtonX, FuelTankRow + OtherButtonMovement, BuyButtonWidth, BuyButtonHeight), btnTexture);
                 }
 
 
@@ -778,7 +774,7 @@ using UnityEngine.UI;
               
 
                 //1
-                if (GUI.Button(new Rect(pw, Skrt, h, ph + AddedLengthGUI), "-", "PlusMinus"))
+                if (GUI.Button(new Rect(pw, FuelTankRow, h, ph + AddedLengthGUI), "-", "PlusMinus"))
                 {
                     // "-" stops at level 0 and "+" wraps from the last level back to 0. For
                     // example, with three fuel tank levels, pressing "+" at 2 gives 0.
@@ -794,7 +790,7 @@ using UnityEngine.UI;
                 }
 
                 //2
-                if (GUI.Button(new Rect(sw, Skrt, h, w + AddedLengthGUI), "+", "PlusMinus"))
+                if (GUI.Button(new Rect(sw, FuelTankRow, h, w + AddedLengthGUI), "+", "PlusMinus"))
                 {
                     if (FuelTankVal == FuelTank.Length - 1)
                     {
@@ -807,7 +803,7 @@ using UnityEngine.UI;
                     }
                 }
                 //3
-                if (GUI.Button(new Rect(pw, RBH, h, ph + AddedLengthGUI), "-", "PlusMinus"))
+                if (GUI.Button(new Rect(pw, SparkPlugRow, h, ph + AddedLengthGUI), "-", "PlusMinus"))
                 {
                     if (SparkPlugVal == 0)
                     {
@@ -820,7 +816,7 @@ using UnityEngine.UI;
                     }
                 }
                 //4
-                if (GUI.Button(new Rect(sw, RBH, h, w + AddedLengthGUI), "+", "PlusMinus"))
+                if (GUI.Button(new Rect(sw, SparkPlugRow, h, w + AddedLengthGUI), "+", "PlusMinus"))
                 {
                     // With the texture set after the if/else, the wrap to 0 is shown at once as
                     // well, not only after the next Update.
@@ -835,7 +831,7 @@ using UnityEngine.UI;
                     RBHbtn = DataHolderScript.RBHbtn[SparkPlugVal];
                 }
                 //5
-                if (GUI.Button(new Rect(pw, FBH, h, ph + AddedLengthGUI), "-", "PlusMinus"))
+                if (GUI.Button(new Rect(pw, AirFilterRow, h, ph + AddedLengthGUI), "-", "PlusMinus"))
                 {
                     if (AirFilterVal == 0)
                     {
@@ -848,7 +844,7 @@ using UnityEngine.UI;
                     FBHbtn = DataHolderScript.FBHbtn[AirFilterVal];
                 }
                 //6
-                if (GUI.Button(new Rect(sw, FBH, h, w + AddedLengthGUI), "+", "PlusMinus"))
+                if (GUI.Button(new Rect(sw, AirFilterRow, h, w + AddedLengthGUI), "+", "PlusMinus"))
                 {
                     if (AirFilterVal == AirFilter.Length - 1)
                     {
@@ -870,7 +866,7 @@ using UnityEngine.UI;
             {
                 GUI.skin = theSkin;
 
-                GUI.Box(new Rect(80, FBH, 270, 40), "NO BODY ITEMS AVAILABLE YET");
+                GUI.Box(new Rect(80, AirFilterRow, 270, 40), "NO BODY ITEMS AVAILABLE YET");
 
                 CustomsAvailable = false;
 
@@ -879,17 +875,17 @@ using UnityEngine.UI;
             GUI.skin = theSkin;
 
 
-            GUI.Box(new Rect(lw, GearB + AddedNumberGUI, sh + AddedWidthGUI, lh + AddedLengthGUI), GearBbtn);
-            GUI.Box(new Rect(lw, Batt + AddedNumberGUI, sh + AddedWidthGUI, lh + AddedLengthGUI), Batterybtn);
+            GUI.Box(new Rect(lw, GearBoxRow + AddedNumberGUI, sh + AddedWidthGUI, lh + AddedLengthGUI), GearBbtn);
+            GUI.Box(new Rect(lw, BatteryRow + AddedNumberGUI, sh + AddedWidthGUI, lh + AddedLengthGUI), Batterybtn);
 
 
             if (BatteryAvailable)
             {
-                GUI.Box(new Rect(lw + PriceW, Batt + AddedNumberGUI, sh + AddedWidthGUI, lh + AddedLengthGUI), "$" + BatteryCost, "PriceTag");
+                GUI.Box(new Rect(lw + PriceW, BatteryRow + AddedNumberGUI, sh + AddedWidthGUI, lh + AddedLengthGUI), "$" + BatteryCost, "PriceTag");
 
                 if (!equippedBattery)
                 {
-                    if (GUI.Button(new Rect(i, Batt + OtherButtonMovement, j, ih), "Buy"))
+                    if (GUI.Button(new Rect(BuyButtonX, BatteryRow + OtherButtonMovement, BuyButtonWidth, BuyButtonHeight), "Buy"))
                     {
                         AllMoney = PlayerPrefs.GetInt("Money");
                         if (AllMoney >= BatteryCost)
@@ -905,10 +901,10 @@ using UnityEngine.UI;
                 }
                 else
                 {
-                    GUI.Box(new Rect(i, Batt + OtherButtonMovement, j, ih), btnTexture);
+                    GUI.Box(new Rect(BuyButtonX, BatteryRow + OtherButtonMovement, BuyButtonWidth, BuyButtonHeight), btnTexture);
                 }
 
-                if (GUI.Button(new Rect(sw, Batt, h, w + AddedLengthGUI), "+", "PlusMinus"))
+                if (GUI.Button(new Rect(sw, BatteryRow, h, w + AddedLengthGUI), "+", "PlusMinus"))
                 {
                     if (BatteryVal == Battery.Length - 1)
                     {
@@ -921,7 +917,7 @@ using UnityEngine.UI;
                     }
                 }
 
-                if (GUI.Button(new Rect(pw, Batt, h, ph + AddedLengthGUI), "-", "PlusMinus"))
+                if (GUI.Button(new Rect(pw, BatteryRow, h, ph + AddedLengthGUI), "-", "PlusMinus"))
                 {
                     if (BatteryVal == 0)
                     {
@@ -938,23 +934,23 @@ using UnityEngine.UI;
             {
                 // When the battery is unavailable, +/- are drawn as boxes, so its level cannot be
                 // changed from here.
-                GUI.Box(new Rect(lw + PriceW, Batt + AddedNumberGUI, sh + AddedWidthGUI, lh + AddedLengthGUI), "NO ITEMS", "NoPriceTag");
-                GUI.Box(new Rect(sw, Batt, h, w + AddedLengthGUI), "+", "NotAvailableStyle");
-                GUI.Box(new Rect(pw, Batt, h, ph + AddedLengthGUI), "-", "NotAvailableStyle");
+                GUI.Box(new Rect(lw + PriceW, BatteryRow + AddedNumberGUI, sh + AddedWidthGUI, lh + AddedLengthGUI), "NO ITEMS", "NoPriceTag");
+                GUI.Box(new Rect(sw, BatteryRow, h, w + AddedLengthGUI), "+", "NotAvailableStyle");
+                GUI.Box(new Rect(pw, BatteryRow, h, ph + AddedLengthGUI), "-", "NotAvailableStyle");
             }
 
             if (GearBoxAvailable)
             {
-                GUI.Box(new Rect(lw + PriceW, GearB + AddedNumberGUI, sh + AddedWidthGUI, lh + AddedLengthGUI), "$" + GearBoxCost, "PriceTag");
+                GUI.Box(new Rect(lw + PriceW, GearBoxRow + AddedNumberGUI, sh + AddedWidthGUI, lh + AddedLengthGUI), "$" + GearBoxCost, "PriceTag");
 
                 if (!equippedGearBox)
                 {
-                    if (GUI.Button(new Rect(i, GearB + OtherButtonMovement, j, ih), "Buy"))
+                    if (GUI.Button(new Rect(BuyButtonX, GearBoxRow + OtherButtonMovement, BuyButtonWidth, BuyButtonHeight), "Buy"))
                     {
                         AllMoney = PlayerPrefs.GetInt("Money");
                         if (AllMoney >= GearBoxCost)
                         {
-                            BuyS();
+                            BuyGearBox();
                         }
                         else
                         {
@@ -967,10 +963,10 @@ using UnityEngine.UI;
                 }
                 else
                 {
-                    GUI.Box(new Rect(i, GearB + OtherButtonMovement, j, ih), btnTexture);
+                    GUI.Box(new Rect(BuyButtonX, GearBoxRow + OtherButtonMovement, BuyButtonWidth, BuyButtonHeight), btnTexture);
                 }
 
-                if (GUI.Button(new Rect(pw, GearB, h, ph + AddedLengthGUI), "-", "PlusMinus"))
+                if (GUI.Button(new Rect(pw, GearBoxRow, h, ph + AddedLengthGUI), "-", "PlusMinus"))
                 {
                     if (GearBoxVal == 0)
                     {
@@ -982,7 +978,7 @@ using UnityEngine.UI;
                     }
                     GearBbtn = DataHolderScript.GearBbtn[GearBoxVal];
                 }
-                if (GUI.Button(new Rect(sw, GearB, h, w + AddedLengthGUI), "+", "PlusMinus"))
+                if (GUI.Button(new Rect(sw, GearBoxRow, h, w + AddedLengthGUI), "+", "PlusMinus"))
                 {
 
 
@@ -999,15 +995,15 @@ using UnityEngine.UI;
             }
             else
             {
-                GUI.Box(new Rect(lw + PriceW, GearB + AddedNumberGUI, sh + AddedWidthGUI, lh + AddedLengthGUI), "NO ITEMS", "NoPriceTag");
-                GUI.Button(new Rect(pw, GearB, h, ph + AddedLengthGUI), "-", "NotAvailableStyle");
-                GUI.Button(new Rect(sw, GearB, h, w + AddedLengthGUI), "+", "NotAvailableStyle");
+                GUI.Box(new Rect(lw + PriceW, GearBoxRow + AddedNumberGUI, sh + AddedWidthGUI, lh + AddedLengthGUI), "NO ITEMS", "NoPriceTag");
+                GUI.Button(new Rect(pw, GearBoxRow, h, ph + AddedLengthGUI), "-", "NotAvailableStyle");
+                GUI.Button(new Rect(sw, GearBoxRow, h, w + AddedLengthGUI), "+", "NotAvailableStyle");
             }
 
-            GUI.Box(new Rect(lw + PriceW, Whl + AddedNumberGUI, sh + AddedWidthGUI, lh + AddedLengthGUI), "$" + EngineCost, "PriceTag");
-            GUI.Box(new Rect(lw, Whl + AddedNumberGUI, sh + AddedWidthGUI, lh + AddedLengthGUI), Whlbtn);
+            GUI.Box(new Rect(lw + PriceW, EngineRow + AddedNumberGUI, sh + AddedWidthGUI, lh + AddedLengthGUI), "$" + EngineCost, "PriceTag");
+            GUI.Box(new Rect(lw, EngineRow + AddedNumberGUI, sh + AddedWidthGUI, lh + AddedLengthGUI), Whlbtn);
 
-            if (GUI.Button(new Rect(pw, Whl, h, ph + AddedLengthGUI), "-", "PlusMinus"))
+            if (GUI.Button(new Rect(pw, EngineRow, h, ph + AddedLengthGUI), "-", "PlusMinus"))
             {
                 if (EngineVal == 0)
                 {
@@ -1026,12 +1022,12 @@ using UnityEngine.UI;
             }
             if (!equippedEngine)
             {
-                if (GUI.Button(new Rect(i, Whl + OtherButtonMovement, j, ih), "Buy"))
+                if (GUI.Button(new Rect(BuyButtonX, EngineRow + OtherButtonMovement, BuyButtonWidth, BuyButtonHeight), "Buy"))
                 {
                     AllMoney = PlayerPrefs.GetInt("Money");
                     if (AllMoney >= EngineCost)
                     {
-                        BuyW();
+                        BuyEngine();
                     }
                     else
                     {
@@ -1042,9 +1038,9 @@ using UnityEngine.UI;
             }
             else
             {
-                GUI.Box(new Rect(i, Whl + OtherButtonMovement, j, ih), btnTexture);
+                GUI.Box(new Rect(BuyButtonX, EngineRow + OtherButtonMovement, BuyButtonWidth, BuyButtonHeight), btnTexture);
             }
-            if (GUI.Button(new Rect(sw, Whl, h, w + AddedLengthGUI), "+", "PlusMinus"))
+            if (GUI.Button(new Rect(sw, EngineRow, h, w + AddedLengthGUI), "+", "PlusMinus"))
             {
 
                 if (EngineVal == Engine.Length - 1)
