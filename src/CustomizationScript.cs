@@ -164,9 +164,9 @@ public class CustomizationScript : MonoBehaviour {
 	int LabelS = 1630;
 	int LabelW = 216;
 
-	int i = 330;
-	int j = 74;
-	int ih = 74;
+	int BuyButtonX = 330;
+	int BuyButtonWidth = 74;
+	int BuyButtonHeight = 74;
 
 	public MainMenu MainMenuScript;
 	public VehicleStatus VehicleStatusScript;
@@ -236,60 +236,60 @@ public class CustomizationScript : MonoBehaviour {
 	if(CustomsAvailable){
 			// The body deactivates every part and re-enables the selected one. It repeats that
 			// each pass, but the end state is the same: only index RbumpVal stays active.
-			foreach(var CarType in Rbump){
-				CarType.SetActive(false);
+			foreach(var Part in Rbump){
+				Part.SetActive(false);
 				Rbump[RbumpVal].SetActive(true);
 			}
 			
-			foreach(var CarType in Fbump){
-				CarType.SetActive(false);
+			foreach(var Part in Fbump){
+				Part.SetActive(false);
 				Fbump[FbumpVal].SetActive(true);
 			}
 
 
-			foreach(var CarType in Skirt){
-				CarType.SetActive(false);
+			foreach(var Part in Skirt){
+				Part.SetActive(false);
 				Skirt[SkirtVal].SetActive(true);
 			}
 	}
 	 
-		foreach(var CarType in Underglow){
-			CarType.SetActive(false);
+		foreach(var Part in Underglow){
+			Part.SetActive(false);
 			Underglow[UnderglowVal].SetActive(true);
 		}
 
-		foreach(var CarType in Wheelsfr){
-			CarType.SetActive(false);
+		foreach(var Part in Wheelsfr){
+			Part.SetActive(false);
 			Wheelsfr[WheelsVal].SetActive(true);
 		}
 
-		foreach(var CarType in Wheelsfl){
-			CarType.SetActive(false);
+		foreach(var Part in Wheelsfl){
+			Part.SetActive(false);
 			Wheelsfl[WheelsVal].SetActive(true);
 		}
 
-		foreach(var CarType in Wheelsbr){
-			CarType.SetActive(false);
+		foreach(var Part in Wheelsbr){
+			Part.SetActive(false);
 			Wheelsbr[WheelsVal].SetActive(true);
 		}
 
-		foreach(var CarType in Wheelsbl){
-			CarType.SetActive(false);
+		foreach(var Part in Wheelsbl){
+			Part.SetActive(false);
 			Wheelsbl[WheelsVal].SetActive(true);
 		}
 
-		foreach(var CarType in Spoiler){
-			CarType.SetActive(false);
+		foreach(var Part in Spoiler){
+			Part.SetActive(false);
 			Spoiler[SpoilerVal].SetActive(true);
 		}
 
-		foreach(var CarType in Extra){
-			CarType.SetActive(false);
+		foreach(var Part in Extra){
+			Part.SetActive(false);
 			Extra[ExtraVal].SetActive(true);
 		}
 
-		foreach(var CarType in Skirt){
-				CarType.SetActive(false);
+		foreach(var Part in Skirt){
+				Part.SetActive(false);
 				Skirt[SkirtVal].SetActive(true);
 		}
 
@@ -427,60 +427,60 @@ public class CustomizationScript : MonoBehaviour {
 		}
 		
 	if(CustomsAvailable){
-			foreach(var CarType in Rbump){
-				CarType.SetActive(false);
+			foreach(var Part in Rbump){
+				Part.SetActive(false);
 				Rbump[RbumpVal].SetActive(true);
 			}
 			
-			foreach(var CarType in Fbump){
-				CarType.SetActive(false);
+			foreach(var Part in Fbump){
+				Part.SetActive(false);
 				Fbump[FbumpVal].SetActive(true);
 			}
 
 
-			foreach(var CarType in Skirt){
-				CarType.SetActive(false);
+			foreach(var Part in Skirt){
+				Part.SetActive(false);
 				Skirt[SkirtVal].SetActive(true);
 		
 			}
 	}
-		foreach(var CarType in Underglow){
-			CarType.SetActive(false);
+		foreach(var Part in Underglow){
+			Part.SetActive(false);
 			Underglow[UnderglowVal].SetActive(true);
 		}
 		
-		foreach(var CarType in Wheelsfr){
-			CarType.SetActive(false);
+		foreach(var Part in Wheelsfr){
+			Part.SetActive(false);
 			Wheelsfr[WheelsVal].SetActive(true);
 		}
 		
-		foreach(var CarType in Wheelsfl){
-			CarType.SetActive(false);
+		foreach(var Part in Wheelsfl){
+			Part.SetActive(false);
 			Wheelsfl[WheelsVal].SetActive(true);
 		}
 		
-		foreach(var CarType in Wheelsbr){
-			CarType.SetActive(false);
+		foreach(var Part in Wheelsbr){
+			Part.SetActive(false);
 			Wheelsbr[WheelsVal].SetActive(true);
 		}
 		
-		foreach(var CarType in Wheelsbl){
-			CarType.SetActive(false);
+		foreach(var Part in Wheelsbl){
+			Part.SetActive(false);
 			Wheelsbl[WheelsVal].SetActive(true);
 		}
 		
-		foreach(var CarType in Spoiler){
-			CarType.SetActive(false);
+		foreach(var Part in Spoiler){
+			Part.SetActive(false);
 			Spoiler[SpoilerVal].SetActive(true);
 		}
 		
-		foreach(var CarType in Extra){
-			CarType.SetActive(false);
+		foreach(var Part in Extra){
+			Part.SetActive(false);
 			Extra[ExtraVal].SetActive(true);
 		}
 
-		foreach(var CarType in Skirt){
-				CarType.SetActive(false);
+		foreach(var Part in Skirt){
+				Part.SetActive(false);
 				Skirt[SkirtVal].SetActive(true);
 		}		
 
@@ -769,7 +769,7 @@ public class CustomizationScript : MonoBehaviour {
 				GUI.Box(new Rect(lw+SMLTXTButtons, Hydro, sh, lh), "Hydraulics $" + HydraulicsPrice, "SmallTxt");			//Hydraulics default box
 				
 				if(!equippedHydraulics){					//Buy Buttons
-					if(GUI.Button(new Rect(i, Hydro, j, lh), "Buy")){
+					if(GUI.Button(new Rect(BuyButtonX, Hydro, BuyButtonWidth, lh), "Buy")){
 						
 						// The balance is re-read from prefs right before the check, so spending
 						// done elsewhere counts. Buying is allowed when the balance exactly equals
@@ -784,11 +784,11 @@ public class CustomizationScript : MonoBehaviour {
 						}
 					}
 				}else{
-					GUI.Box(new Rect(i, Hydro, j, lh), btnTexture);
+					GUI.Box(new Rect(BuyButtonX, Hydro, BuyButtonWidth, lh), btnTexture);
 				}
 				
 				if(!equippedR){
-					if(GUI.Button(new Rect(i, RBH+OtherButtonMovement, j, ih), "Buy")){
+					if(GUI.Button(new Rect(BuyButtonX, RBH+OtherButtonMovement, BuyButtonWidth, BuyButtonHeight), "Buy")){
 						
 						AllMoney = PlayerPrefs.GetInt("Money");
 						if(AllMoney >= RbumpCost){
@@ -800,11 +800,11 @@ public class CustomizationScript : MonoBehaviour {
 						}
 					}
 				}else{
-					GUI.Box(new Rect(i, RBH+OtherButtonMovement, j, ih), btnTexture);
+					GUI.Box(new Rect(BuyButtonX, RBH+OtherButtonMovement, BuyButtonWidth, BuyButtonHeight), btnTexture);
 				}
 				
 				if(!equippedF){
-					if(GUI.Button(new Rect(i, FBH+OtherButtonMovement, j, ih), "Buy")){
+					if(GUI.Button(new Rect(BuyButtonX, FBH+OtherButtonMovement, BuyButtonWidth, BuyButtonHeight), "Buy")){
 						
 						AllMoney = PlayerPrefs.GetInt("Money");
 						if(AllMoney >= FbumpCost){
@@ -816,11 +816,11 @@ public class CustomizationScript : MonoBehaviour {
 						}
 					}
 				}else{
-					GUI.Box(new Rect(i, FBH+OtherButtonMovement, j, ih), btnTexture);
+					GUI.Box(new Rect(BuyButtonX, FBH+OtherButtonMovement, BuyButtonWidth, BuyButtonHeight), btnTexture);
 				}
 				
 				if(!equippedSkirt){
-					if(GUI.Button(new Rect(i, Skrt+OtherButtonMovement, j, ih), "Buy")){
+					if(GUI.Button(new Rect(BuyButtonX, Skrt+OtherButtonMovement, BuyButtonWidth, BuyButtonHeight), "Buy")){
 						
 						AllMoney = PlayerPrefs.GetInt("Money");
 						if(AllMoney >= SkirtCost){
@@ -832,7 +832,7 @@ public class CustomizationScript : MonoBehaviour {
 						}
 					}
 				}else{
-					GUI.Box(new Rect(i, Skrt+OtherButtonMovement, j, ih), btnTexture);
+					GUI.Box(new Rect(BuyButtonX, Skrt+OtherButtonMovement, BuyButtonWidth, BuyButtonHeight), btnTexture);
 				}		//Skirt
 
 				GUI.Label(new Rect(LabelS, 590, LabelW,LabelH), "Vehicle Status");
@@ -852,8 +852,8 @@ public class CustomizationScript : MonoBehaviour {
 					}else{						//Stops at 0 so the index never goes negative
 						SkirtVal--;
 					}
-					foreach(var CarType in Skirt){
-						CarType.SetActive(false);
+					foreach(var Part in Skirt){
+						Part.SetActive(false);
 						Skirt[SkirtVal].SetActive(true);
 					}
 				}	
@@ -865,8 +865,8 @@ public class CustomizationScript : MonoBehaviour {
 					}else{
 						SkirtVal++;
 					}
-					foreach(var CarType in Skirt){
-						CarType.SetActive(false);
+					foreach(var Part in Skirt){
+						Part.SetActive(false);
 						Skirt[SkirtVal].SetActive(true);
 					}
 				}
@@ -879,8 +879,8 @@ public class CustomizationScript : MonoBehaviour {
 					}else{						//Stops at 0 so the index never goes negative
 						RbumpVal--;
 					}
-					foreach(var CarType in Rbump){
-						CarType.SetActive(false);
+					foreach(var Part in Rbump){
+						Part.SetActive(false);
 						Rbump[RbumpVal].SetActive(true);
 					}
 				}
@@ -891,8 +891,8 @@ public class CustomizationScript : MonoBehaviour {
 					}else{						//Stops at 0 so the index never goes negative
 						FbumpVal--;
 					}
-					foreach(var CarType in Fbump){
-						CarType.SetActive(false);
+					foreach(var Part in Fbump){
+						Part.SetActive(false);
 						Fbump[FbumpVal].SetActive(true);
 					}
 				}
@@ -903,8 +903,8 @@ public class CustomizationScript : MonoBehaviour {
 					}else{
 						RbumpVal++;
 					}
-					foreach(var CarType in Rbump){
-						CarType.SetActive(false);
+					foreach(var Part in Rbump){
+						Part.SetActive(false);
 						Rbump[RbumpVal].SetActive(true);
 					}
 				}
@@ -915,8 +915,8 @@ public class CustomizationScript : MonoBehaviour {
 					}else{
 						FbumpVal++;
 					}
-					foreach(var CarType in Fbump){
-						CarType.SetActive(false);
+					foreach(var Part in Fbump){
+						Part.SetActive(false);
 						Fbump[FbumpVal].SetActive(true);
 					}
 				}
@@ -935,7 +935,7 @@ public class CustomizationScript : MonoBehaviour {
 			
 			
 			if(!equippedUnderglow){
-				if(GUI.Button(new Rect(i, Undr+OtherButtonMovement, j, ih), "Buy")){
+				if(GUI.Button(new Rect(BuyButtonX, Undr+OtherButtonMovement, BuyButtonWidth, BuyButtonHeight), "Buy")){
 					
 					AllMoney = PlayerPrefs.GetInt("Money");
 					if(AllMoney >= UnderglowCost){
@@ -947,7 +947,7 @@ public class CustomizationScript : MonoBehaviour {
 					}
 				}
 			}else{
-				GUI.Box(new Rect(i, Undr+OtherButtonMovement, j, ih), btnTexture);
+				GUI.Box(new Rect(BuyButtonX, Undr+OtherButtonMovement, BuyButtonWidth, BuyButtonHeight), btnTexture);
 			}
 			
 			if (GUI.Button(new Rect(pw,Undr, h, ph + AddedLengthGUI), "<")) {
@@ -956,8 +956,8 @@ public class CustomizationScript : MonoBehaviour {
 				}else{						//Stops at 0 so the index never goes negative
 					UnderglowVal--;
 				}
-				foreach(var CarType in Underglow){
-					CarType.SetActive(false);
+				foreach(var Part in Underglow){
+					Part.SetActive(false);
 					Underglow[UnderglowVal].SetActive(true);
 				}
 			}
@@ -968,8 +968,8 @@ public class CustomizationScript : MonoBehaviour {
 				}else{
 					UnderglowVal++;
 				}
-				foreach(var CarType in Underglow){
-					CarType.SetActive(false);
+				foreach(var Part in Underglow){
+					Part.SetActive(false);
 					Underglow[UnderglowVal].SetActive(true);
 				}
 			}
@@ -982,7 +982,7 @@ public class CustomizationScript : MonoBehaviour {
 				
 				
 				if(!equippedExtra){
-					if(GUI.Button(new Rect(i, Ext+OtherButtonMovement, j, ih), "Buy")){
+					if(GUI.Button(new Rect(BuyButtonX, Ext+OtherButtonMovement, BuyButtonWidth, BuyButtonHeight), "Buy")){
 						
 						AllMoney = PlayerPrefs.GetInt("Money");
 						if(AllMoney >= ExtraCost){
@@ -994,7 +994,7 @@ public class CustomizationScript : MonoBehaviour {
 						}
 					}
 				}else{
-					GUI.Box(new Rect(i, Ext+OtherButtonMovement, j, ih), btnTexture);
+					GUI.Box(new Rect(BuyButtonX, Ext+OtherButtonMovement, BuyButtonWidth, BuyButtonHeight), btnTexture);
 				}
 				
 				if (GUI.Button(new Rect(sw,Ext, h, w + AddedLengthGUI), ">")) {
@@ -1003,8 +1003,8 @@ public class CustomizationScript : MonoBehaviour {
 					}else{
 						ExtraVal++;
 					}
-					foreach(var CarType in Extra){
-						CarType.SetActive(false);
+					foreach(var Part in Extra){
+						Part.SetActive(false);
 						Extra[ExtraVal].SetActive(true);
 					}
 				}
@@ -1015,8 +1015,8 @@ public class CustomizationScript : MonoBehaviour {
 					}else{						//Stops at 0 so the index never goes negative
 						ExtraVal--;
 					}
-					foreach(var CarType in Extra){
-						CarType.SetActive(false);
+					foreach(var Part in Extra){
+						Part.SetActive(false);
 						Extra[ExtraVal].SetActive(true);
 						
 					}
@@ -1032,7 +1032,7 @@ public class CustomizationScript : MonoBehaviour {
 			if(SpoilerAvailable){
 				GUI.Box(new Rect(lw+PriceW, Spol+AddedNumberGUI, sh+AddedWidthGUI, lh+AddedLengthGUI), "$" + SpoilerCost, "PriceTag");
 				if(!equippedSpoiler){
-					if(GUI.Button(new Rect(i, Spol+OtherButtonMovement, j, ih), "Buy")){
+					if(GUI.Button(new Rect(BuyButtonX, Spol+OtherButtonMovement, BuyButtonWidth, BuyButtonHeight), "Buy")){
 						
 						AllMoney = PlayerPrefs.GetInt("Money");
 						if(AllMoney >= SpoilerCost){
@@ -1044,7 +1044,7 @@ public class CustomizationScript : MonoBehaviour {
 						}
 					}
 				}else{
-					GUI.Box(new Rect(i, Spol+OtherButtonMovement, j, ih), btnTexture);
+					GUI.Box(new Rect(BuyButtonX, Spol+OtherButtonMovement, BuyButtonWidth, BuyButtonHeight), btnTexture);
 				}
 				
 				if (GUI.Button(new Rect(pw,Spol, h, ph + AddedLengthGUI), "<")) {
@@ -1053,8 +1053,8 @@ public class CustomizationScript : MonoBehaviour {
 					}else{						//Stops at 0 so the index never goes negative
 						SpoilerVal--;
 					}
-					foreach(var CarType in Spoiler){
-						CarType.SetActive(false);
+					foreach(var Part in Spoiler){
+						Part.SetActive(false);
 						Spoiler[SpoilerVal].SetActive(true);
 					}
 				}
@@ -1065,8 +1065,8 @@ public class CustomizationScript : MonoBehaviour {
 					}else{
 						SpoilerVal++;
 					}
-					foreach(var CarType in Spoiler){
-						CarType.SetActive(false);
+					foreach(var Part in Spoiler){
+						Part.SetActive(false);
 						Spoiler[SpoilerVal].SetActive(true);
 					}
 				}
@@ -1094,25 +1094,25 @@ public class CustomizationScript : MonoBehaviour {
 				}else{						//Stops at 0 so the index never goes negative
 					WheelsVal--;
 				}
-				foreach(var CarType in Wheelsfr){
-					CarType.SetActive(false);
+				foreach(var Part in Wheelsfr){
+					Part.SetActive(false);
 					Wheelsfr[WheelsVal].SetActive(true);
 				}			
-				foreach(var CarType in Wheelsfl){
-					CarType.SetActive(false);
+				foreach(var Part in Wheelsfl){
+					Part.SetActive(false);
 					Wheelsfl[WheelsVal].SetActive(true);
 				}
-				foreach(var CarType in Wheelsbr){
-					CarType.SetActive(false);
+				foreach(var Part in Wheelsbr){
+					Part.SetActive(false);
 					Wheelsbr[WheelsVal].SetActive(true);
 				}
-				foreach(var CarType in Wheelsbl){
-					CarType.SetActive(false);
+				foreach(var Part in Wheelsbl){
+					Part.SetActive(false);
 					Wheelsbl[WheelsVal].SetActive(true);
 				}
 			}
 			if(!equippedWheels){
-				if(GUI.Button(new Rect(i, Whl+OtherButtonMovement, j, ih), "Buy")){
+				if(GUI.Button(new Rect(BuyButtonX, Whl+OtherButtonMovement, BuyButtonWidth, BuyButtonHeight), "Buy")){
 					
 					AllMoney = PlayerPrefs.GetInt("Money");
 					if(AllMoney >= WheelsCost){
@@ -1124,7 +1124,7 @@ public class CustomizationScript : MonoBehaviour {
 					}
 				}
 			}else{
-				GUI.Box(new Rect(i, Whl+OtherButtonMovement, j, ih), btnTexture);
+				GUI.Box(new Rect(BuyButtonX, Whl+OtherButtonMovement, BuyButtonWidth, BuyButtonHeight), btnTexture);
 			}
 			
 			if (GUI.Button(new Rect(sw,Whl, h, w + AddedLengthGUI), ">")) {
@@ -1135,20 +1135,20 @@ public class CustomizationScript : MonoBehaviour {
 				}else{
 					WheelsVal++;
 				}			
-				foreach(var CarType in Wheelsfr){
-					CarType.SetActive(false);
+				foreach(var Part in Wheelsfr){
+					Part.SetActive(false);
 					Wheelsfr[WheelsVal].SetActive(true);
 				}			
-				foreach(var CarType in Wheelsfl){
-					CarType.SetActive(false);
+				foreach(var Part in Wheelsfl){
+					Part.SetActive(false);
 					Wheelsfl[WheelsVal].SetActive(true);
 				}
-				foreach(var CarType in Wheelsbr){
-					CarType.SetActive(false);
+				foreach(var Part in Wheelsbr){
+					Part.SetActive(false);
 					Wheelsbr[WheelsVal].SetActive(true);
 				}
-				foreach(var CarType in Wheelsbl){
-					CarType.SetActive(false);
+				foreach(var Part in Wheelsbl){
+					Part.SetActive(false);
 					Wheelsbl[WheelsVal].SetActive(true);
 				}
 			}
