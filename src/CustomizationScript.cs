@@ -111,10 +111,10 @@ public class CustomizationScript : MonoBehaviour {
 	int MoneySpent;
 	public int SpentOnCar;
 
-	int BkgW = 16;
-	int BkgH = 698;
-	int BkgWid = 400;
-	int BkgHeight = 57;
+	int BkgX = 16;
+	int BkgHeight = 698;
+	int BkgWidth = 400;
+	int BkgY = 57;
 
 	string BodyKitPref = "BDYKT";
 	string RbumpPref = "RSABUMPPF";
@@ -730,7 +730,7 @@ public class CustomizationScript : MonoBehaviour {
 					
 			}
 
-			GUI.Box(new Rect(BkgW,BkgHeight, BkgWid, BkgH), string.Empty, "Box1n");
+			GUI.Box(new Rect(BkgX,BkgY, BkgWidth, BkgHeight), string.Empty, "Box1n");
 			if(GUI.Button(new Rect(30, 10, 80, 30), "BACK")){
 				Back();
 			}

@@ -117,10 +117,10 @@ using UnityEngine.UI;
     int BKGUnit1 = 18;
     int BKGUnit3 = 396;
     int BKGUnit4 = 86;
-    int BkgW = 16;
-    int BkgH = 805;
-    int BkgWid = 409;
-    int BkgHeight = 57;
+    int BkgX = 16;
+    int BkgHeight = 805;
+    int BkgWidth = 409;
+    int BkgY = 57;
 
     int w = 40;
     int h = 40;
@@ -644,7 +644,7 @@ using UnityEngine.UI;
             // Layout example: price tags sit at x = lw + PriceW = 79 + 102 = 181 and are sh +
             // AddedWidthGUI = 243 - 152 = 91 wide and lh + AddedLengthGUI = 40 + 33 = 73 tall.
             // Part images use the same size at x = lw = 79.
-            GUI.Box(new Rect(BkgW, BkgHeight, BkgWid, BkgH), string.Empty, "Box1n");
+            GUI.Box(new Rect(BkgX, BkgY, BkgWidth, BkgHeight), string.Empty, "Box1n");
 
             if (GUI.Button(new Rect(30, 10, 80, 30), "BACK"))
             {
