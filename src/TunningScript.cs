@@ -117,27 +117,27 @@ public class TunningScript : MonoBehaviour
    int LabelS = 1630;
    int LabelW = 216;
 
-   int sa = 22;
-   int sb = 81;
-   int sc = 508;
-   int sd = 666;
+   int BkgX = 22;
+   int BkgY = 81;
+   int BkgWidth = 508;
+   int BkgHeight = 666;
 
-    int buttonwidth = 315;
+    int SettingsButtonX = 315;
 
     int size = 160;
 
    public int width = 38;
-   int d = 214;
-   int width1 = 451;
+   int PriceBoxX = 214;
+   int ValueBoxX = 451;
 
-   int w = 223;
+   int SliderX = 223;
     int h = 36;
 
-   int sh = 218;
+   int SliderWidth = 218;
 
-   int sw = 383;
-   int a = 46;
-    int shc = 152;
+   int UpgradeButtonX = 383;
+   int DowngradeButtonX = 46;
+    int LevelButtonWidth = 152;
 
    public int lw = 31;
 
@@ -682,7 +682,7 @@ public class TunningScript : MonoBehaviour
                 GUI.Box(new Rect(900, 838, 243, 40), "Not Enough $Cash", "Design2");
             }
 
-            GUI.Box(new Rect(sa, sb, sc, sd), string.Empty, "Box1");
+            GUI.Box(new Rect(BkgX, BkgY, BkgWidth, BkgHeight), string.Empty, "Box1");
             GUI.Box(new Rect(700, 10, 170, 30), "BANK $" + AllMoney, "Design2");
 
             if (GUI.Button(new Rect(30, 10, 80, 30), "BACK", "Design2"))
@@ -702,39 +702,39 @@ public class TunningScript : MonoBehaviour
             {
 
 
-                GUI.Box(new Rect(d, 510, size, 30), "Engine $" + EngineCost, "Design2");
-                GUI.Box(new Rect(d, 570, size, 30), "Brakes $" + BrakeCost, "Design2");
-                GUI.Box(new Rect(d, 630, size, 30), "Torque $" + TorqueCost, "Design2");
+                GUI.Box(new Rect(PriceBoxX, 510, size, 30), "Engine $" + EngineCost, "Design2");
+                GUI.Box(new Rect(PriceBoxX, 570, size, 30), "Brakes $" + BrakeCost, "Design2");
+                GUI.Box(new Rect(PriceBoxX, 630, size, 30), "Torque $" + TorqueCost, "Design2");
 
                 if (HighestEngineLvl == true)
                 {
-                    GUI.Box(new Rect(sw, 510, shc, 30), "Fully Upgraded", "Design3");
+                    GUI.Box(new Rect(UpgradeButtonX, 510, LevelButtonWidth, 30), "Fully Upgraded", "Design3");
                 }
                 if (HighestBrakeLvl == true)
                 {
-                    GUI.Box(new Rect(sw, 570, shc, 30), "Fully Upgraded", "Design3");
+                    GUI.Box(new Rect(UpgradeButtonX, 570, LevelButtonWidth, 30), "Fully Upgraded", "Design3");
                 }
                 if (HighestTorqueLvl == true)
                 {
-                    GUI.Box(new Rect(sw, 630, shc, 30), "Fully Upgraded", "Design3");
+                    GUI.Box(new Rect(UpgradeButtonX, 630, LevelButtonWidth, 30), "Fully Upgraded", "Design3");
                 }
 
                 if (LowestEngineLvl == true)
                 {
-                    GUI.Box(new Rect(a, 510, shc, 30), "Fully Downgraded", "Design3");
+                    GUI.Box(new Rect(DowngradeButtonX, 510, LevelButtonWidth, 30), "Fully Downgraded", "Design3");
                 }
                 if (LowestBrakeLvl == true)
                 {
-                    GUI.Box(new Rect(a, 570, shc, 30), "Fully Downgraded", "Design3");
+                    GUI.Box(new Rect(DowngradeButtonX, 570, LevelButtonWidth, 30), "Fully Downgraded", "Design3");
                 }
                 if (LowestTorqueLvl == true)
                 {
-                    GUI.Box(new Rect(a, 630, shc, 30), "Fully Downgraded", "Design3");
+                    GUI.Box(new Rect(DowngradeButtonX, 630, LevelButtonWidth, 30), "Fully Downgraded", "Design3");
                 }
 
                 if (HighestEngineLvl == false)
                 {
-                    if (GUI.Button(new Rect(sw, 510, shc, lw), "Upgrade", "Design2"))
+                    if (GUI.Button(new Rect(UpgradeButtonX, 510, LevelButtonWidth, lw), "Upgrade", "Design2"))
                     {
                         // This check runs before the purchase, when EngineVal is one below the top
                         // level. The purchase below then raises the level to the top, so the flag
@@ -763,7 +763,7 @@ public class TunningScript : MonoBehaviour
                 }
                 if (HighestBrakeLvl == false)
                 {
-                    if (GUI.Button(new Rect(sw, 570, shc, lw), "Upgrade", "Design2"))
+                    if (GUI.Button(new Rect(UpgradeButtonX, 570, LevelButtonWidth, lw), "Upgrade", "Design2"))
                     {
                         if (BrakesVal == Brakes.Length - 2)
                         {
@@ -786,7 +786,7 @@ public class TunningScript : MonoBehaviour
                 }
                 if (HighestTorqueLvl == false)
                 {
-                    if (GUI.Button(new Rect(sw, 630, shc, lw), "Upgrade", "Design2"))
+                    if (GUI.Button(new Rect(UpgradeButtonX, 630, LevelButtonWidth, lw), "Upgrade", "Design2"))
                     {
                         if (TorqueVal == Torque.Length - 2)
                         {
@@ -813,7 +813,7 @@ public class TunningScript : MonoBehaviour
 
                 if (LowestEngineLvl == false)
                 {
-                    if (GUI.Button(new Rect(a, 510, shc, lw), "Downgrade", "Design2"))
+                    if (GUI.Button(new Rect(DowngradeButtonX, 510, LevelButtonWidth, lw), "Downgrade", "Design2"))
                     {
                         // This branch cannot normally be reached, because the button is hidden
                         // while LowestEngineLvl is set.
@@ -833,7 +833,7 @@ public class TunningScript : MonoBehaviour
                 }
                 if (LowestBrakeLvl == false)
                 {
-                    if (GUI.Button(new Rect(a, 570, shc, lw), "Downgrade", "Design2"))
+                    if (GUI.Button(new Rect(DowngradeButtonX, 570, LevelButtonWidth, lw), "Downgrade", "Design2"))
                     {
                         if (BrakesVal == 0)
                         {
@@ -853,7 +853,7 @@ public class TunningScript : MonoBehaviour
                 }
                 if (LowestTorqueLvl == false)
                 {
-                    if (GUI.Button(new Rect(a, 630, shc, lw), "Downgrade", "Design2"))
+                    if (GUI.Button(new Rect(DowngradeButtonX, 630, LevelButtonWidth, lw), "Downgrade", "Design2"))
                     {
                         if (TorqueVal == 0)
                         {
@@ -879,9 +879,9 @@ public class TunningScript : MonoBehaviour
 
                 // Slider values are not clamped against each other, so Min can end up above Max.
                 // They are kept in memory until Back saves them.
-                MaxBackStiffVal = GUI.HorizontalSlider(new Rect(w, 155, sh, 30), MaxBackStiffVal, 0.2f, 1.8f);
-                MinBackStiffVal = GUI.HorizontalSlider(new Rect(w, 195, sh, 30), MinBackStiffVal, 0.2f, 1.8f);
-                BackStiffVal = GUI.HorizontalSlider(new Rect(w, 235, sh, 30), BackStiffVal, 0.5f, 3.8f);
+                MaxBackStiffVal = GUI.HorizontalSlider(new Rect(SliderX, 155, SliderWidth, 30), MaxBackStiffVal, 0.2f, 1.8f);
+                MinBackStiffVal = GUI.HorizontalSlider(new Rect(SliderX, 195, SliderWidth, 30), MinBackStiffVal, 0.2f, 1.8f);
+                BackStiffVal = GUI.HorizontalSlider(new Rect(SliderX, 235, SliderWidth, 30), BackStiffVal, 0.5f, 3.8f);
 
                 GUI.Label(new Rect(width, 265, 410, 40), "Front Settings");
 
@@ -889,23 +889,23 @@ public class TunningScript : MonoBehaviour
                 GUI.Box(new Rect(width, 357, size, 30), "Min Stiffness (Front)");
                 GUI.Box(new Rect(width, 397, size, 30), "Front Stiffness");
 
-                MaxFrontStiffVal = GUI.HorizontalSlider(new Rect(w, 325, sh, 30), MaxFrontStiffVal, 0.2f, 1.8f);
-                MinFrontStiffVal = GUI.HorizontalSlider(new Rect(w, 365, sh, 30), MinFrontStiffVal, 0.2f, 1.8f);
-                FrontStiffVal = GUI.HorizontalSlider(new Rect(w, 405, sh, 30), FrontStiffVal, 0.8f, 3.8f);
+                MaxFrontStiffVal = GUI.HorizontalSlider(new Rect(SliderX, 325, SliderWidth, 30), MaxFrontStiffVal, 0.2f, 1.8f);
+                MinFrontStiffVal = GUI.HorizontalSlider(new Rect(SliderX, 365, SliderWidth, 30), MinFrontStiffVal, 0.2f, 1.8f);
+                FrontStiffVal = GUI.HorizontalSlider(new Rect(SliderX, 405, SliderWidth, 30), FrontStiffVal, 0.8f, 3.8f);
 
-                GUI.Box(new Rect(width1, 147, 60, 30), "" + MaxBackStiffVal);
-                GUI.Box(new Rect(width1, 187, 60, 30), "" + MinBackStiffVal);
-                GUI.Box(new Rect(width1, 317, 60, 30), "" + MaxFrontStiffVal);
-                GUI.Box(new Rect(width1, 357, 60, 30), "" + MinFrontStiffVal);
-                GUI.Box(new Rect(width1, 397, 60, 30), "" + FrontStiffVal);
-                GUI.Box(new Rect(width1, 227, 60, 30), "" + BackStiffVal);
+                GUI.Box(new Rect(ValueBoxX, 147, 60, 30), "" + MaxBackStiffVal);
+                GUI.Box(new Rect(ValueBoxX, 187, 60, 30), "" + MinBackStiffVal);
+                GUI.Box(new Rect(ValueBoxX, 317, 60, 30), "" + MaxFrontStiffVal);
+                GUI.Box(new Rect(ValueBoxX, 357, 60, 30), "" + MinFrontStiffVal);
+                GUI.Box(new Rect(ValueBoxX, 397, 60, 30), "" + FrontStiffVal);
+                GUI.Box(new Rect(ValueBoxX, 227, 60, 30), "" + BackStiffVal);
 
 
 
                 GUI.Label(new Rect(width, 450, 410, 40), "Performance Settings");
 
 
-                if (GUI.Button(new Rect(buttonwidth, 680, size, 30), "More Settings", "UIButtons"))
+                if (GUI.Button(new Rect(SettingsButtonX, 680, size, 30), "More Settings", "UIButtons"))
                 {
                     SettingsShow = false;
                     MoreSettings = true;
@@ -922,19 +922,19 @@ public class TunningScript : MonoBehaviour
                 GUI.Box(new Rect(width, 227, size, 30), "Front Camber ");
                 GUI.Box(new Rect(width, 267, size, 30), "Rear Camber ");
 
-                SuspensionVal = GUI.HorizontalSlider(new Rect(w, 155, sh, 30), SuspensionVal, 0.21f, 0.8f);
+                SuspensionVal = GUI.HorizontalSlider(new Rect(SliderX, 155, SliderWidth, 30), SuspensionVal, 0.21f, 0.8f);
                 // Because the range is given high-to-low, dragging right moves the value from 0.23
                 // down to -0.13.
-                Center = GUI.HorizontalSlider(new Rect(w, 195, sh, 30), Center, 0.23f, -0.13f);
+                Center = GUI.HorizontalSlider(new Rect(SliderX, 195, SliderWidth, 30), Center, 0.23f, -0.13f);
                 // Camber is stored and shown here but never applied to the wheels in this class.
                 // It is only persisted by Back.
-                CamberF = GUI.HorizontalSlider(new Rect(w, 235, sh, 30), CamberF, -10f, 24f);
-                CamberR = GUI.HorizontalSlider(new Rect(w, 275, sh, 30), CamberR, -10f, 24f);
+                CamberF = GUI.HorizontalSlider(new Rect(SliderX, 235, SliderWidth, 30), CamberF, -10f, 24f);
+                CamberR = GUI.HorizontalSlider(new Rect(SliderX, 275, SliderWidth, 30), CamberR, -10f, 24f);
 
-                GUI.Box(new Rect(width1, 147, 60, 30), "" + SuspensionVal);
-                GUI.Box(new Rect(width1, 187, 60, 30), "" + Center);
-                GUI.Box(new Rect(width1, 227, 60, 30), "" + CamberF);
-                GUI.Box(new Rect(width1, 267, 60, 30), "" + CamberR);
+                GUI.Box(new Rect(ValueBoxX, 147, 60, 30), "" + SuspensionVal);
+                GUI.Box(new Rect(ValueBoxX, 187, 60, 30), "" + Center);
+                GUI.Box(new Rect(ValueBoxX, 227, 60, 30), "" + CamberF);
+                GUI.Box(new Rect(ValueBoxX, 267, 60, 30), "" + CamberR);
 
                 if (GUI.Button(new Rect(width, 317, size, 30), "Reset Suspension"))
                 {
@@ -947,7 +947,7 @@ public class TunningScript : MonoBehaviour
                     ResetAll();
                 }
 
-                if (GUI.Button(new Rect(buttonwidth, 450, size, 30), "Tuner Settings", "UIButtons"))
+                if (GUI.Button(new Rect(SettingsButtonX, 450, size, 30), "Tuner Settings", "UIButtons"))
                 {
                     SettingsShow = true;
                     MoreSettings = false;
