@@ -148,8 +148,8 @@ public class CustomizationScript : MonoBehaviour {
 	bool equippedSkirt;
 	bool equippedHydraulics;
 
-	int w = 40;
-	int h = 40;
+	int NextButtonHeight = 40;
+	int ArrowButtonWidth = 40;
 
 	int sw = 283;
 	int sh = 243;
@@ -846,7 +846,7 @@ public class CustomizationScript : MonoBehaviour {
 				
 				// The left arrow stops at index 0. The right arrow wraps from the last index back
 				// to 0.
-				if (GUI.Button(new Rect(pw,Skrt, h, ph + AddedLengthGUI), "<")) {	//Skrt
+				if (GUI.Button(new Rect(pw,Skrt, ArrowButtonWidth, ph + AddedLengthGUI), "<")) {	//Skrt
 					if(SkirtVal == 0){
 						SkirtVal = 0;
 					}else{						//Stops at 0 so the index never goes negative
@@ -858,7 +858,7 @@ public class CustomizationScript : MonoBehaviour {
 					}
 				}	
 				
-				if (GUI.Button(new Rect(sw,Skrt, h, w + AddedLengthGUI), ">")) {
+				if (GUI.Button(new Rect(sw,Skrt, ArrowButtonWidth, NextButtonHeight + AddedLengthGUI), ">")) {
 					// With the skirt on its last index, one press of ">" shows index 0.
 					if(SkirtVal == Skirt.Length-1){
 						SkirtVal = 0;
@@ -873,7 +873,7 @@ public class CustomizationScript : MonoBehaviour {
 				
 				
 				
-				if (GUI.Button(new Rect(pw,RBH, h, ph + AddedLengthGUI), "<")) {
+				if (GUI.Button(new Rect(pw,RBH, ArrowButtonWidth, ph + AddedLengthGUI), "<")) {
 					if(RbumpVal == 0){
 						RbumpVal = 0;
 					}else{						//Stops at 0 so the index never goes negative
@@ -885,7 +885,7 @@ public class CustomizationScript : MonoBehaviour {
 					}
 				}
 				
-				if (GUI.Button(new Rect(pw,FBH, h, ph + AddedLengthGUI), "<")) {
+				if (GUI.Button(new Rect(pw,FBH, ArrowButtonWidth, ph + AddedLengthGUI), "<")) {
 					if(FbumpVal == 0){
 						FbumpVal = 0;
 					}else{						//Stops at 0 so the index never goes negative
@@ -897,7 +897,7 @@ public class CustomizationScript : MonoBehaviour {
 					}
 				}
 				
-				if (GUI.Button(new Rect(sw,RBH, h, w + AddedLengthGUI), ">")) {
+				if (GUI.Button(new Rect(sw,RBH, ArrowButtonWidth, NextButtonHeight + AddedLengthGUI), ">")) {
 					if(RbumpVal == Rbump.Length-1){
 						RbumpVal = 0;
 					}else{
@@ -909,7 +909,7 @@ public class CustomizationScript : MonoBehaviour {
 					}
 				}
 				
-				if (GUI.Button(new Rect(sw,FBH, h, w + AddedLengthGUI), ">")) {
+				if (GUI.Button(new Rect(sw,FBH, ArrowButtonWidth, NextButtonHeight + AddedLengthGUI), ">")) {
 					if(FbumpVal == Fbump.Length-1){
 						FbumpVal = 0;
 					}else{
@@ -950,7 +950,7 @@ public class CustomizationScript : MonoBehaviour {
 				GUI.Box(new Rect(BuyButtonX, Undr+OtherButtonMovement, BuyButtonWidth, BuyButtonHeight), btnTexture);
 			}
 			
-			if (GUI.Button(new Rect(pw,Undr, h, ph + AddedLengthGUI), "<")) {
+			if (GUI.Button(new Rect(pw,Undr, ArrowButtonWidth, ph + AddedLengthGUI), "<")) {
 				if(UnderglowVal == 0){
 					UnderglowVal = 0;
 				}else{						//Stops at 0 so the index never goes negative
@@ -962,7 +962,7 @@ public class CustomizationScript : MonoBehaviour {
 				}
 			}
 			
-			if (GUI.Button(new Rect(sw,Undr, h, w + AddedLengthGUI), ">")) {
+			if (GUI.Button(new Rect(sw,Undr, ArrowButtonWidth, NextButtonHeight + AddedLengthGUI), ">")) {
 				if(UnderglowVal == Underglow.Length-1){
 					UnderglowVal = 0;
 				}else{
@@ -997,7 +997,7 @@ public class CustomizationScript : MonoBehaviour {
 					GUI.Box(new Rect(BuyButtonX, Ext+OtherButtonMovement, BuyButtonWidth, BuyButtonHeight), btnTexture);
 				}
 				
-				if (GUI.Button(new Rect(sw,Ext, h, w + AddedLengthGUI), ">")) {
+				if (GUI.Button(new Rect(sw,Ext, ArrowButtonWidth, NextButtonHeight + AddedLengthGUI), ">")) {
 					if(ExtraVal == Extra.Length-1){
 						ExtraVal = 0;
 					}else{
@@ -1009,7 +1009,7 @@ public class CustomizationScript : MonoBehaviour {
 					}
 				}
 				
-				if (GUI.Button(new Rect(pw,Ext, h, ph + AddedLengthGUI), "<")) {
+				if (GUI.Button(new Rect(pw,Ext, ArrowButtonWidth, ph + AddedLengthGUI), "<")) {
 					if(ExtraVal == 0){
 						ExtraVal = 0;
 					}else{						//Stops at 0 so the index never goes negative
@@ -1025,8 +1025,8 @@ public class CustomizationScript : MonoBehaviour {
 				GUI.Box(new Rect(lw+PriceW, Ext+AddedNumberGUI, sh+AddedWidthGUI, lh+AddedLengthGUI), "NO ITEMS", "NoPriceTag");
 				
 				// Drawn as plain boxes in the disabled style, so these arrows cannot be pressed.
-				GUI.Box(new Rect(sw, Ext, h, w + AddedLengthGUI), ">", "NotAvailableStyle");
-				GUI.Box(new Rect(pw,Ext, h, ph + AddedLengthGUI), "<", "NotAvailableStyle");
+				GUI.Box(new Rect(sw, Ext, ArrowButtonWidth, NextButtonHeight + AddedLengthGUI), ">", "NotAvailableStyle");
+				GUI.Box(new Rect(pw,Ext, ArrowButtonWidth, ph + AddedLengthGUI), "<", "NotAvailableStyle");
 			}
 
 			if(SpoilerAvailable){
@@ -1047,7 +1047,7 @@ public class CustomizationScript : MonoBehaviour {
 					GUI.Box(new Rect(BuyButtonX, Spol+OtherButtonMovement, BuyButtonWidth, BuyButtonHeight), btnTexture);
 				}
 				
-				if (GUI.Button(new Rect(pw,Spol, h, ph + AddedLengthGUI), "<")) {
+				if (GUI.Button(new Rect(pw,Spol, ArrowButtonWidth, ph + AddedLengthGUI), "<")) {
 					if(SpoilerVal == 0){
 						SpoilerVal = 0;
 					}else{						//Stops at 0 so the index never goes negative
@@ -1059,7 +1059,7 @@ public class CustomizationScript : MonoBehaviour {
 					}
 				}
 				
-				if (GUI.Button(new Rect(sw,Spol, h, w + AddedLengthGUI), ">")) {
+				if (GUI.Button(new Rect(sw,Spol, ArrowButtonWidth, NextButtonHeight + AddedLengthGUI), ">")) {
 					if(SpoilerVal == Spoiler.Length-1){
 						SpoilerVal = 0;
 					}else{
@@ -1075,8 +1075,8 @@ public class CustomizationScript : MonoBehaviour {
 				GUI.Box(new Rect(lw+PriceW, Spol+AddedNumberGUI, sh+AddedWidthGUI, lh+AddedLengthGUI), "NO ITEMS", "NoPriceTag");
 				// The button results are ignored, so these arrows do nothing while no spoiler is
 				// available.
-				GUI.Button(new Rect(pw,Spol, h, ph + AddedLengthGUI), "<", "NotAvailableStyle");
-				GUI.Button(new Rect(sw,Spol, h, w + AddedLengthGUI), ">", "NotAvailableStyle");
+				GUI.Button(new Rect(pw,Spol, ArrowButtonWidth, ph + AddedLengthGUI), "<", "NotAvailableStyle");
+				GUI.Button(new Rect(sw,Spol, ArrowButtonWidth, NextButtonHeight + AddedLengthGUI), ">", "NotAvailableStyle");
 			}
 			
 			
@@ -1088,7 +1088,7 @@ public class CustomizationScript : MonoBehaviour {
 			
 			// One wheel index drives all four wheel arrays. The four arrays must have the same
 			// length, in matching order.
-			if (GUI.Button(new Rect(pw,Whl, h, ph + AddedLengthGUI), "<")) {
+			if (GUI.Button(new Rect(pw,Whl, ArrowButtonWidth, ph + AddedLengthGUI), "<")) {
 				if(WheelsVal == 0){
 					WheelsVal = 0;
 				}else{						//Stops at 0 so the index never goes negative
@@ -1127,7 +1127,7 @@ public class CustomizationScript : MonoBehaviour {
 				GUI.Box(new Rect(BuyButtonX, Whl+OtherButtonMovement, BuyButtonWidth, BuyButtonHeight), btnTexture);
 			}
 			
-			if (GUI.Button(new Rect(sw,Whl, h, w + AddedLengthGUI), ">")) {
+			if (GUI.Button(new Rect(sw,Whl, ArrowButtonWidth, NextButtonHeight + AddedLengthGUI), ">")) {
 				// Only the back-left array's length is checked. If the other wheel arrays are
 				// shorter, indexing them would throw.
 				if(WheelsVal == Wheelsbl.Length-1){ //Since array starts counting 0,we use "-1" here

@@ -8,8 +8,8 @@ public class PaintScript : MonoBehaviour {
 
 public int AllMoney;
 
-	int w = 133,sw = 220,sh = 192,lw = 20,lh = 40, v2 = 90,h = 44;
-	int h2 = 191;
+	int BodyRow = 133,sw = 220,sh = 192,lw = 20,lh = 40, v2 = 90,NextButtonWidth = 44;
+	int RimRow = 191;
 	public GUISkin theSkin;
 public bool PaintGUI;
 public MainMenu MainMenuScript;
@@ -192,9 +192,9 @@ void OnGUI()
 			Back ();
 		}
 		GUI.Box(new Rect(700,10,170,30),"BANK $" + AllMoney);
-		GUI.Box(new Rect(lw,w,sh,lh), "Body: " + CurrentStyleName);
-		GUI.Box(new Rect(lw,h2,sh,lh), "Rims: " + CurrentStyleName2);
-		if(GUI.Button(new Rect(sw,w,h,40),">"))
+		GUI.Box(new Rect(lw,BodyRow,sh,lh), "Body: " + CurrentStyleName);
+		GUI.Box(new Rect(lw,RimRow,sh,lh), "Rims: " + CurrentStyleName2);
+		if(GUI.Button(new Rect(sw,BodyRow,NextButtonWidth,40),">"))
 		{
 		
 
@@ -228,7 +228,7 @@ void OnGUI()
 					CurrentStyleName = "Chrome";
 				}
 	}
-		if(GUI.Button(new Rect(sw,h2,h,40),">"))
+		if(GUI.Button(new Rect(sw,RimRow,NextButtonWidth,40),">"))
 		{
 			
 			

@@ -122,8 +122,8 @@ using UnityEngine.UI;
     int BkgWidth = 409;
     int BkgY = 57;
 
-    int w = 40;
-    int h = 40;
+    int NextButtonHeight = 40;
+    int ArrowButtonWidth = 40;
     int sw = 283;
     int sh = 243;
 
@@ -774,7 +774,7 @@ using UnityEngine.UI;
               
 
                 //1
-                if (GUI.Button(new Rect(pw, FuelTankRow, h, ph + AddedLengthGUI), "-", "PlusMinus"))
+                if (GUI.Button(new Rect(pw, FuelTankRow, ArrowButtonWidth, ph + AddedLengthGUI), "-", "PlusMinus"))
                 {
                     // "-" stops at level 0 and "+" wraps from the last level back to 0. For
                     // example, with three fuel tank levels, pressing "+" at 2 gives 0.
@@ -790,7 +790,7 @@ using UnityEngine.UI;
                 }
 
                 //2
-                if (GUI.Button(new Rect(sw, FuelTankRow, h, w + AddedLengthGUI), "+", "PlusMinus"))
+                if (GUI.Button(new Rect(sw, FuelTankRow, ArrowButtonWidth, NextButtonHeight + AddedLengthGUI), "+", "PlusMinus"))
                 {
                     if (FuelTankVal == FuelTank.Length - 1)
                     {
@@ -803,7 +803,7 @@ using UnityEngine.UI;
                     }
                 }
                 //3
-                if (GUI.Button(new Rect(pw, SparkPlugRow, h, ph + AddedLengthGUI), "-", "PlusMinus"))
+                if (GUI.Button(new Rect(pw, SparkPlugRow, ArrowButtonWidth, ph + AddedLengthGUI), "-", "PlusMinus"))
                 {
                     if (SparkPlugVal == 0)
                     {
@@ -816,7 +816,7 @@ using UnityEngine.UI;
                     }
                 }
                 //4
-                if (GUI.Button(new Rect(sw, SparkPlugRow, h, w + AddedLengthGUI), "+", "PlusMinus"))
+                if (GUI.Button(new Rect(sw, SparkPlugRow, ArrowButtonWidth, NextButtonHeight + AddedLengthGUI), "+", "PlusMinus"))
                 {
                     // With the texture set after the if/else, the wrap to 0 is shown at once as
                     // well, not only after the next Update.
@@ -831,7 +831,7 @@ using UnityEngine.UI;
                     RBHbtn = DataHolderScript.RBHbtn[SparkPlugVal];
                 }
                 //5
-                if (GUI.Button(new Rect(pw, AirFilterRow, h, ph + AddedLengthGUI), "-", "PlusMinus"))
+                if (GUI.Button(new Rect(pw, AirFilterRow, ArrowButtonWidth, ph + AddedLengthGUI), "-", "PlusMinus"))
                 {
                     if (AirFilterVal == 0)
                     {
@@ -844,7 +844,7 @@ using UnityEngine.UI;
                     FBHbtn = DataHolderScript.FBHbtn[AirFilterVal];
                 }
                 //6
-                if (GUI.Button(new Rect(sw, AirFilterRow, h, w + AddedLengthGUI), "+", "PlusMinus"))
+                if (GUI.Button(new Rect(sw, AirFilterRow, ArrowButtonWidth, NextButtonHeight + AddedLengthGUI), "+", "PlusMinus"))
                 {
                     if (AirFilterVal == AirFilter.Length - 1)
                     {
@@ -904,7 +904,7 @@ using UnityEngine.UI;
                     GUI.Box(new Rect(BuyButtonX, BatteryRow + OtherButtonMovement, BuyButtonWidth, BuyButtonHeight), btnTexture);
                 }
 
-                if (GUI.Button(new Rect(sw, BatteryRow, h, w + AddedLengthGUI), "+", "PlusMinus"))
+                if (GUI.Button(new Rect(sw, BatteryRow, ArrowButtonWidth, NextButtonHeight + AddedLengthGUI), "+", "PlusMinus"))
                 {
                     if (BatteryVal == Battery.Length - 1)
                     {
@@ -917,7 +917,7 @@ using UnityEngine.UI;
                     }
                 }
 
-                if (GUI.Button(new Rect(pw, BatteryRow, h, ph + AddedLengthGUI), "-", "PlusMinus"))
+                if (GUI.Button(new Rect(pw, BatteryRow, ArrowButtonWidth, ph + AddedLengthGUI), "-", "PlusMinus"))
                 {
                     if (BatteryVal == 0)
                     {
@@ -935,8 +935,8 @@ using UnityEngine.UI;
                 // When the battery is unavailable, +/- are drawn as boxes, so its level cannot be
                 // changed from here.
                 GUI.Box(new Rect(lw + PriceW, BatteryRow + AddedNumberGUI, sh + AddedWidthGUI, lh + AddedLengthGUI), "NO ITEMS", "NoPriceTag");
-                GUI.Box(new Rect(sw, BatteryRow, h, w + AddedLengthGUI), "+", "NotAvailableStyle");
-                GUI.Box(new Rect(pw, BatteryRow, h, ph + AddedLengthGUI), "-", "NotAvailableStyle");
+                GUI.Box(new Rect(sw, BatteryRow, ArrowButtonWidth, NextButtonHeight + AddedLengthGUI), "+", "NotAvailableStyle");
+                GUI.Box(new Rect(pw, BatteryRow, ArrowButtonWidth, ph + AddedLengthGUI), "-", "NotAvailableStyle");
             }
 
             if (GearBoxAvailable)
@@ -966,7 +966,7 @@ using UnityEngine.UI;
                     GUI.Box(new Rect(BuyButtonX, GearBoxRow + OtherButtonMovement, BuyButtonWidth, BuyButtonHeight), btnTexture);
                 }
 
-                if (GUI.Button(new Rect(pw, GearBoxRow, h, ph + AddedLengthGUI), "-", "PlusMinus"))
+                if (GUI.Button(new Rect(pw, GearBoxRow, ArrowButtonWidth, ph + AddedLengthGUI), "-", "PlusMinus"))
                 {
                     if (GearBoxVal == 0)
                     {
@@ -978,7 +978,7 @@ using UnityEngine.UI;
                     }
                     GearBbtn = DataHolderScript.GearBbtn[GearBoxVal];
                 }
-                if (GUI.Button(new Rect(sw, GearBoxRow, h, w + AddedLengthGUI), "+", "PlusMinus"))
+                if (GUI.Button(new Rect(sw, GearBoxRow, ArrowButtonWidth, NextButtonHeight + AddedLengthGUI), "+", "PlusMinus"))
                 {
 
 
@@ -996,14 +996,14 @@ using UnityEngine.UI;
             else
             {
                 GUI.Box(new Rect(lw + PriceW, GearBoxRow + AddedNumberGUI, sh + AddedWidthGUI, lh + AddedLengthGUI), "NO ITEMS", "NoPriceTag");
-                GUI.Button(new Rect(pw, GearBoxRow, h, ph + AddedLengthGUI), "-", "NotAvailableStyle");
-                GUI.Button(new Rect(sw, GearBoxRow, h, w + AddedLengthGUI), "+", "NotAvailableStyle");
+                GUI.Button(new Rect(pw, GearBoxRow, ArrowButtonWidth, ph + AddedLengthGUI), "-", "NotAvailableStyle");
+                GUI.Button(new Rect(sw, GearBoxRow, ArrowButtonWidth, NextButtonHeight + AddedLengthGUI), "+", "NotAvailableStyle");
             }
 
             GUI.Box(new Rect(lw + PriceW, EngineRow + AddedNumberGUI, sh + AddedWidthGUI, lh + AddedLengthGUI), "$" + EngineCost, "PriceTag");
             GUI.Box(new Rect(lw, EngineRow + AddedNumberGUI, sh + AddedWidthGUI, lh + AddedLengthGUI), Whlbtn);
 
-            if (GUI.Button(new Rect(pw, EngineRow, h, ph + AddedLengthGUI), "-", "PlusMinus"))
+            if (GUI.Button(new Rect(pw, EngineRow, ArrowButtonWidth, ph + AddedLengthGUI), "-", "PlusMinus"))
             {
                 if (EngineVal == 0)
                 {
@@ -1040,7 +1040,7 @@ using UnityEngine.UI;
             {
                 GUI.Box(new Rect(BuyButtonX, EngineRow + OtherButtonMovement, BuyButtonWidth, BuyButtonHeight), btnTexture);
             }
-            if (GUI.Button(new Rect(sw, EngineRow, h, w + AddedLengthGUI), "+", "PlusMinus"))
+            if (GUI.Button(new Rect(sw, EngineRow, ArrowButtonWidth, NextButtonHeight + AddedLengthGUI), "+", "PlusMinus"))
             {
 
                 if (EngineVal == Engine.Length - 1)
