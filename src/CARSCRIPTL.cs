@@ -30,7 +30,7 @@ public class CARSCRIPTL : MonoBehaviour
 	// Update is called once per frame
 	void Update () {
 		
-         float rotation1 = Input.GetAxis("Horizontal") * rotationSpeed * Time.deltaTime;
+         float axisRotation = Input.GetAxis("Horizontal") * rotationSpeed * Time.deltaTime;
 		
 		if (drive == true)
 		{
@@ -79,7 +79,7 @@ public class CARSCRIPTL : MonoBehaviour
 			  }
 		}
 		
-		transform.Rotate(0, rotation1, 0);
+		transform.Rotate(0, axisRotation, 0);
 		
 		
 		if (left == true)

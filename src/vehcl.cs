@@ -23,12 +23,12 @@ public class vehcl : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        float h;
+        float steerAngle;
 
-        h = Input.GetAxis("Horizontal")*Steerforce;
+        steerAngle = Input.GetAxis("Horizontal")*Steerforce;
 
-        FR.steerAngle = h;
-        FL.steerAngle = h;
+        FR.steerAngle = steerAngle;
+        FL.steerAngle = steerAngle;
 
         // Tires must be ordered BL, BR, FL, FR to match these colliders.
         Tires[0].transform.Rotate(Vector3.right, -BL.rpm * 360 / 60 * Time.deltaTime);
