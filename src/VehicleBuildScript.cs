@@ -773,7 +773,6 @@ using UnityEngine.UI;
 
               
 
-                //1
                 if (GUI.Button(new Rect(pw, FuelTankRow, ArrowButtonWidth, ph + AddedLengthGUI), "-", "PlusMinus"))
                 {
                     // "-" stops at level 0 and "+" wraps from the last level back to 0. For
@@ -789,7 +788,6 @@ using UnityEngine.UI;
                     }
                 }
 
-                //2
                 if (GUI.Button(new Rect(sw, FuelTankRow, ArrowButtonWidth, NextButtonHeight + AddedLengthGUI), "+", "PlusMinus"))
                 {
                     if (FuelTankVal == FuelTank.Length - 1)
@@ -802,7 +800,6 @@ using UnityEngine.UI;
                         Skrtbtn = DataHolderScript.Skrtbtn[FuelTankVal];
                     }
                 }
-                //3
                 if (GUI.Button(new Rect(pw, SparkPlugRow, ArrowButtonWidth, ph + AddedLengthGUI), "-", "PlusMinus"))
                 {
                     if (SparkPlugVal == 0)
@@ -815,7 +812,6 @@ using UnityEngine.UI;
                         RBHbtn = DataHolderScript.RBHbtn[SparkPlugVal];
                     }
                 }
-                //4
                 if (GUI.Button(new Rect(sw, SparkPlugRow, ArrowButtonWidth, NextButtonHeight + AddedLengthGUI), "+", "PlusMinus"))
                 {
                     // With the texture set after the if/else, the wrap to 0 is shown at once as
@@ -830,7 +826,6 @@ using UnityEngine.UI;
                     }
                     RBHbtn = DataHolderScript.RBHbtn[SparkPlugVal];
                 }
-                //5
                 if (GUI.Button(new Rect(pw, AirFilterRow, ArrowButtonWidth, ph + AddedLengthGUI), "-", "PlusMinus"))
                 {
                     if (AirFilterVal == 0)
@@ -843,7 +838,6 @@ using UnityEngine.UI;
                     }
                     FBHbtn = DataHolderScript.FBHbtn[AirFilterVal];
                 }
-                //6
                 if (GUI.Button(new Rect(sw, AirFilterRow, ArrowButtonWidth, NextButtonHeight + AddedLengthGUI), "+", "PlusMinus"))
                 {
                     if (AirFilterVal == AirFilter.Length - 1)
